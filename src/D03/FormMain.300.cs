@@ -84,7 +84,7 @@ namespace D03
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(i + 1);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((i + 1) >> 8);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x12;
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (ushort)3;
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)3;
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x22);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x020);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x02);
@@ -171,7 +171,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x11;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (ushort)4;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x30);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nFreLow);
@@ -191,7 +191,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x11;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (ushort)3;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nFreLow);
@@ -209,7 +209,7 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x15;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (ushort)1;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)1;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x01);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
@@ -274,7 +274,7 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0x00;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0x00;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x11;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (ushort)3;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)3;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nFreLow);
@@ -301,7 +301,7 @@ namespace D03
                     CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(i + 1);
                     CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((i + 1) >> 8);
                     CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x1B;
-                    CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (ushort)1;
+                    CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)1;
                     CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(nChannel);
                     if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                     {
@@ -355,7 +355,7 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x15;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (ushort)1;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)1;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x00);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
@@ -371,7 +371,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x11;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (ushort)3;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nFreLow);

@@ -7,40 +7,10 @@ using System.Data.OleDb;
 using System.Threading;
 using System.Globalization;     //日期函数需要此插件
 
-
 namespace D03
 {
     public partial class FormMain300 : Form
     {
-        private ProgressBar m_progressBar_Main;
-        private ListView m_listView_main;
-
-        private Button m_button_SamT3P3;
-
-        private ComboBox m_cmb_CalMode;
-        private ComboBox m_cmb_SysNum;
-
-        private TextBox m_Edit_OutHigh;
-        private Label m_label_Unit;
-        private TextBox m_Edit_OutMax;
-
-        private TextBox m_Edit_OWIState;
-        private Button m_button_OWIACT_Cal;
-        private TextBox m_Edit_OWIState_Cal;
-
-       
-        private bool m_bT3P3_Down;                  //已采集上下限
-        private string m_strAddPUnit;               //压力单位
-        private string m_strAddP3;               //采集到的压力上限
-        private string m_strAddTUnit;               //温度单位
-        private string m_strAddT3;               //采集到的温度上限
-
-        private bool m_bSamByHand;
-        private bool m_bSamStart;
-
-        private bool ListeningTh;
-
-        int[] AdcDataArry;
 
         void m_button_SamT3P3_Click(object sender, EventArgs e)
         {

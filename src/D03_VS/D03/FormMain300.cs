@@ -7,17 +7,6 @@ namespace D03
 {
     public partial class FormMain300 : System.Windows.Forms.Form
     {
-        private System.Windows.Forms.ProgressBar m_progressBar_Main;
-        private System.Windows.Forms.ListView m_listView_main;
-        private System.Windows.Forms.Button m_button_SamT4P2;
-        private System.Windows.Forms.ComboBox m_cmb_CalMode;
-        private System.Windows.Forms.ComboBox m_cmb_SysNum;
-        private System.Windows.Forms.TextBox m_Edit_OutHigh;
-        private System.Windows.Forms.Label m_label_Unit;
-        private System.Windows.Forms.TextBox m_Edit_OutMax;
-        private System.Windows.Forms.TextBox m_Edit_OWIState;
-        private System.Windows.Forms.Button m_button_OWIACT_Cal;
-        private System.Windows.Forms.TextBox m_Edit_OWIState_Cal;
 
         private bool m_bT4P2_Down = false;
         private string m_strAddPUnit = "";

@@ -6,29 +6,9 @@ namespace D03
 {
 	public partial class FormMain300 : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.ProgressBar m_progressBar_Main;
-		private System.Windows.Forms.ListView m_listView_main;
-		private System.Windows.Forms.Button m_button_SamT1P1;
-		private System.Windows.Forms.ComboBox m_cmb_CalMode;
-		private System.Windows.Forms.ComboBox m_cmb_SysNum;
-		private System.Windows.Forms.TextBox m_Edit_OutHigh;
-		private System.Windows.Forms.Label m_label_Unit;
-		private System.Windows.Forms.TextBox m_Edit_OutMax;
-		private System.Windows.Forms.TextBox m_Edit_OWIState;
-		private System.Windows.Forms.Button m_button_OWIACT_Cal;
-		private System.Windows.Forms.TextBox m_Edit_OWIState_Cal;
 
 		#region 采样标定程序
 		private bool   m_bT1P1_Down = false;
-
-		private string m_strAddPUnit;
-		private string m_strAddP1;
-		private string m_strAddTUnit;
-		private string m_strAddT1;
-		private bool m_bSamByHand = false;
-		private bool  m_bSamStart = false;
-		private bool  ListeningTh = false;
-		private int[] AdcDataArry = new int[16];
 
 		private void m_button_SamT1P1_Click(object sender, System.EventArgs e)
 		{
