@@ -75,7 +75,7 @@ class Module:
             ideal = 4.0 + (self.dac - DAC_MIN_I) * 16.0 / (DAC_MAX_I - DAC_MIN_I)
         else:
             ideal = 0.5 + (self.dac - DAC_MIN_V) * 4.0 / (DAC_MAX_V - DAC_MIN_V)
-        return ideal * self.out_gain + self.out_offset
+        return max(0.0, ideal * self.out_gain + self.out_offset)
 
 
 class Board:
@@ -154,10 +154,13 @@ class Board:
 def main():
     parser = argparse.ArgumentParser(description='D03 calibration board stand-in')
     parser.add_argument('--modules', default='1-3', help='present module addresses, e.g. 1-3,5')
-    parser.add_argument('--blank', type=int, default=0, help='address whose ID block is blank')
+    parser.add_argument('--blank', type=int, default=0, help='a present address whose ID block is blank')
     parser.add_argument('--env', default='/tmp/d03-env.txt', help='file with P=... and T=...')
     args = parser.parse_args()
-    board = Board(parse_addresses(args.modules), args.blank, args.env)
+    addresses = parse_addresses(args.modules)
+    if args.blank and args.blank not in addresses:
+        addresses.append(args.blank)
+    board = Board(addresses, args.blank, args.env)
 
     buf = bytearray()
     while True:
