@@ -67,6 +67,28 @@ namespace D03.Tests
             return Answer(action, (form, text) => DialogResult.OK);
         }
 
+        /// <summary>Answers a Save/Open file box with a full path: types it and presses Save/Open.</summary>
+        public static DialogResult ChooseFile(Form form, string path)
+        {
+            foreach (Control control in form.Controls)
+            {
+                ComboBox box = control as ComboBox;
+                if (box != null && box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown)
+                {
+                    box.Text = path;
+                    break;
+                }
+            }
+            foreach (Control control in form.Controls)
+            {
+                if (control is Button && (control.Text == "Save" || control.Text == "Open"))
+                {
+                    ((Button)control).PerformClick();
+                }
+            }
+            return DialogResult.None;
+        }
+
         private static IEnumerable<Form> OpenForms()
         {
             foreach (Form form in Application.OpenForms)

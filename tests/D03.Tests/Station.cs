@@ -110,6 +110,10 @@ namespace D03.Tests
             CGlobalVar.stic_strParity = "None";
             CGlobalVar.RamCFG_300_W = new tag_RAM(49);
             CGlobalVar.RamCFG_300_R = new tag_RAM(49);
+            CGlobalVar.DAC_MinV = 1894;
+            CGlobalVar.DAC_MaxV = 9984;
+            CGlobalVar.DAC_MinI = 2082;
+            CGlobalVar.DAC_MaxI = 9984;
             Form = new FormMain300();
         }
 
@@ -127,7 +131,10 @@ namespace D03.Tests
         {
             try
             {
-                return typeof(FormMain300).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args);
+                Type[] types = Array.ConvertAll(args, a => a == null ? typeof(object) : a.GetType());
+                MethodInfo info = typeof(FormMain300).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, types, null)
+                    ?? typeof(FormMain300).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic);
+                return info.Invoke(Form, args);
             }
             catch (TargetInvocationException e)
             {
@@ -172,6 +179,12 @@ namespace D03.Tests
         public void Type(string edit, string text)
         {
             Get<TextBox>(edit).Text = text;
+        }
+
+        /// <summary>A control of any form by its name.</summary>
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
         }
 
         public static string FileBeside(string name)
