@@ -12,7 +12,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Data.OleDb
 {
-    public sealed class OleDbConnection : IDisposable
+    public sealed class OleDbConnection
     {
         private readonly string m_file;
         private bool m_open;
@@ -35,11 +35,6 @@ namespace System.Data.OleDb
         public void Close()
         {
             m_open = false;
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
 
         internal DataSet Load()
