@@ -80,9 +80,8 @@ namespace D03
                 m_cmb_PGain_W, m_cmb_PConvs_W, m_cmb_TGain_W, m_cmb_TConvs_W, m_cmb_TempCh_W, m_cmb_SupplyI_W, m_cmb_GateCon_W, m_cmb_TempSig_W);
             SelectCombo(m_cmb_PGain_Cal, ram.PGain_Slct & 0x1F);
 
-            ram = CGlobalVar.RamCFG_300_W;
-            int m;
-            for (m = 0; m <= CGlobalVar.stic_nFiltTable.GetUpperBound(0); m++)
+            ram = CGlobalVar.RamCFG_300_W;      //下拉框的处理函数已按其选择重写寄存器
+            for (int m = 0; m <= CGlobalVar.stic_nFiltTable.GetUpperBound(0); m++)
             {
                 if (CGlobalVar.stic_nFiltTable[m, 0] == ram.A0 && CGlobalVar.stic_nFiltTable[m, 1] == ram.A1 && CGlobalVar.stic_nFiltTable[m, 2] == ram.A2
                     && CGlobalVar.stic_nFiltTable[m, 3] == ram.B0 && CGlobalVar.stic_nFiltTable[m, 4] == ram.B1 && CGlobalVar.stic_nFiltTable[m, 5] == ram.B2)

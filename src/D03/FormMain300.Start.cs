@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -20,10 +19,7 @@ namespace D03
 
             //OWI状态
             m_button_OWIACT_Cal.Text = "激活OWI";
-            m_Edit_OWIState.Text = "OWI关闭";
-            m_Edit_OWIState.BackColor = Color.Red;
-            m_Edit_OWIState_Cal.Text = "OWI关闭";
-            m_Edit_OWIState_Cal.BackColor = Color.Red;
+            ShowOWIState(false);
             m_Edit_AddrMainCal.Text = Convert.ToString(CGlobalVar.ADDR);
 
             //DAC基准
