@@ -243,6 +243,10 @@ using System.Threading;
 						MessageBox.Show("写指令失败！","错误",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
 						return;
 					}
+					if(m_listView_main.Items[i].Checked == true)
+					{
+						m_listView_main.Items[i].SubItems[10].Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");	//校准时间
+					}
 				}
 			}
 
