@@ -41,8 +41,6 @@ using System.Threading;
 				m_Edit_OWIState_Cal.Text = "OWI打开";
 				m_Edit_OWIState_Cal.BackColor = System.Drawing.Color.Green;
 			}
-            ushort _ReturnCurAddr = (ushort)Convert.ToInt16(m_Edit_AddrMainCal.Text);
-
 			int i = 0;
 			int _MaxAddr = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
 
@@ -64,6 +62,8 @@ using System.Threading;
 				MessageBox.Show("未发现可计算的模块！","错误",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand); 
 				return;
 			}
+
+			int nCheckedNum = m_listView_main.CheckedItems.Count;
 
 			for(i = 0;i<_MaxAddr;i++)
 			{
@@ -199,11 +199,11 @@ using System.Threading;
 
 					Thread.Sleep(60);
 
-					CGlobalVar.CacheData[0]=(UInt16)(CGlobalVar.RamCFG_300_W.m2 & 0x00FF);
-					CGlobalVar.CacheData[1]=(UInt16)(CGlobalVar.RamCFG_300_W.m2 >> 8);
+					CGlobalVar.CacheData[0]=(UInt16)(A1_Low & 0x00FF);
+					CGlobalVar.CacheData[1]=(UInt16)(A1_Low >> 8);
 					
-					CGlobalVar.CacheData[2]=(UInt16)(CGlobalVar.RamCFG_300_W.m3 & 0x00FF);
-					CGlobalVar.CacheData[3]=(UInt16)(CGlobalVar.RamCFG_300_W.m3 >> 8);
+					CGlobalVar.CacheData[2]=(UInt16)(A1_High & 0x00FF);
+					CGlobalVar.CacheData[3]=(UInt16)(A1_High >> 8);
 
 					CGlobalVar.CacheData[4]=CGlobalVar.RamCFG_300_W.Diag_stus;
 
@@ -215,10 +215,9 @@ using System.Threading;
 					CGlobalVar.CacheData[7]=CGlobalVar.RamCFG_300_W.AFEDiag_MSK;
 
 					
-					if(SendCmdWriteEEPZone(_ReturnCurAddr,8,CGlobalVar.CacheData) != true)
+					if(SendCmdWriteEEPZone((UInt16)(i+1),8,CGlobalVar.CacheData) != true)
 					{
-						MessageBox.Show("写指令失败！","错误",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
-						return;
+						m_listView_main.Items[i].Checked = false;
 					}
 
 					m_progressBar_Main.Value = 80;
@@ -231,17 +230,16 @@ using System.Threading;
 					CGlobalVar.CacheData[2]=(UInt16)(CGlobalVar.RamCFG_300_W.Fault2_CFG & 0x00FF);
 					CGlobalVar.CacheData[3]=(UInt16)(CGlobalVar.RamCFG_300_W.Fault2_CFG >> 8);
 
-					CGlobalVar.CacheData[4]=(UInt16)(CGlobalVar.RamCFG_300_W.TadcGain & 0x00FF);
-					CGlobalVar.CacheData[5]=(UInt16)(CGlobalVar.RamCFG_300_W.TadcGain >> 8);
+					CGlobalVar.CacheData[4]=(UInt16)(A2_Low & 0x00FF);
+					CGlobalVar.CacheData[5]=(UInt16)(A2_Low >> 8);
 
-					CGlobalVar.CacheData[6]=(UInt16)(CGlobalVar.RamCFG_300_W.TadcOfst & 0x00FF);
-					CGlobalVar.CacheData[7]=(UInt16)(CGlobalVar.RamCFG_300_W.TadcOfst >> 8);
+					CGlobalVar.CacheData[6]=(UInt16)(A2_High & 0x00FF);
+					CGlobalVar.CacheData[7]=(UInt16)(A2_High >> 8);
 
 					
-					if(SendCmdWriteEEPZone(_ReturnCurAddr,9,CGlobalVar.CacheData) != true)
+					if(SendCmdWriteEEPZone((UInt16)(i+1),9,CGlobalVar.CacheData) != true)
 					{
-						MessageBox.Show("写指令失败！","错误",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
-						return;
+						m_listView_main.Items[i].Checked = false;
 					}
 					if(m_listView_main.Items[i].Checked == true)
 					{
@@ -252,7 +250,8 @@ using System.Threading;
 
 			m_progressBar_Main.Value = 90;
 
-			if(!SaveCalDataToBase())
+			bool bSaveOK = SaveCalDataToBase();
+			if(!bSaveOK)
 			{
 				MessageBox.Show("数据库操作失败！","提示",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
 			}
@@ -261,7 +260,14 @@ using System.Threading;
 
 			m_progressBar_Main.Value = 100;
 
-			MessageBox.Show("写入成功！","提示",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Asterisk);
+			if(m_listView_main.CheckedItems.Count < nCheckedNum)
+			{
+				MessageBox.Show("部分模块写入失败！","错误",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
+			}
+			else if(bSaveOK)
+			{
+				MessageBox.Show("写入成功！","提示",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Asterisk);
+			}
 		}
 
 		/// <summary>
@@ -319,6 +325,7 @@ using System.Threading;
 							iCalNum = Convert.ToInt32(_objDataSet.Tables["CalData"].Rows[0]["校准次数"].ToString());
 							if(iCalNum > 500)
 							{
+								_objOleDbConnect.Close();
 								return false;
 							}
 							
@@ -362,6 +369,7 @@ using System.Threading;
 					}
 					catch
 					{
+						_objOleDbConnect.Close();
 						return false;
 					}
 				}
@@ -434,6 +442,7 @@ using System.Threading;
                             iCalNum = Convert.ToInt32(_objDataSet.Tables["CalData"].Rows[0]["校准次数"].ToString());
                             if (iCalNum > 500)
                             {
+                                _objOleDbConnect.Close();
                                 return false;
                             }
 
@@ -466,6 +475,7 @@ using System.Threading;
 					}
 					catch
 					{
+						_objOleDbConnect.Close();
 						return false;
 					}
 				}

@@ -230,6 +230,8 @@ namespace D03
               if (!CGlobalVar.m_SerialComu.WriteCmd())
               {
                 int num6 = (int) MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                if ((double) MaxP >= 5.0)
+                  this.ChangeVddSupply((byte) 0);
                 return;
               }
               int num7 = (int) MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

@@ -281,6 +281,8 @@ namespace D03
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (fCalcVdd >= 5)
+                        this.ChangeVddSupply(0);
                     return;
                 }
                 else

@@ -122,7 +122,7 @@ namespace D03
                         m_listView_main.Items[k].SubItems[6].Text = strTemp.Trim();
                     }
                     Thread.Sleep(60);
-                    for (j = 0; j < 4; j++)
+                    for (j = 0; j < 4 && m_listView_main.Items[k].Checked; j++)
                     {
                         Thread.Sleep(60);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
@@ -294,6 +294,8 @@ namespace D03
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (f >= 5)
+                        ChangeVddSupply(0);
                     return;
                 }
 

@@ -291,6 +291,7 @@ namespace D03
                 if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (fTemp >= 5) ChangeVddSupply(0);
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);

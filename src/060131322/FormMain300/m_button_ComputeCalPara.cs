@@ -217,7 +217,7 @@ namespace D03
                             //检验系数
                             for (j = 0; j < 2; j++)
                             {
-                                if (Coe2P1T[j] > 2)
+                                if (Coe2P1T[j] > 2 || Coe2P1T[j] < -2)
                                 {
                                     m_listView_main.Items[i].Checked = false;
                                     break;
@@ -323,7 +323,7 @@ namespace D03
                             //检验系数
                             for (j = 0; j < 3; j++)
                             {
-                                if (Coe3P1T[j] > 2)
+                                if (Coe3P1T[j] > 2 || Coe3P1T[j] < -2)
                                 {
                                     m_listView_main.Items[i].Checked = false;
                                     break;
@@ -431,7 +431,7 @@ namespace D03
                             //检验系数
                             for (j = 0; j < 4; j++)
                             {
-                                if (Coe4P1T[j] > 2)
+                                if (Coe4P1T[j] > 2 || Coe4P1T[j] < -2)
                                 {
                                     m_listView_main.Items[i].Checked = false;
                                     break;
@@ -566,7 +566,7 @@ namespace D03
                             //检验系数
                             for (j = 0; j < 4; j++)
                             {
-                                if (Coe2P2T[j] > 2)
+                                if (Coe2P2T[j] > 2 || Coe2P2T[j] < -2)
                                 {
                                     m_listView_main.Items[i].Checked = false;
                                     break;
@@ -715,7 +715,7 @@ namespace D03
                             //检验系数
                             for (j = 0; j < 9; j++)
                             {
-                                if (Coe3P3T[j] > 2)
+                                if (Coe3P3T[j] > 2 || Coe3P3T[j] < -2)
                                 {
                                     m_listView_main.Items[i].Checked = false;
                                     break;
@@ -889,7 +889,7 @@ namespace D03
                             //检验系数
                             for (j = 0; j < 16; j++)
                             {
-                                if (Coe4P4T[j] > 2)
+                                if (Coe4P4T[j] > 2 || Coe4P4T[j] < -2)
                                 {
                                     m_listView_main.Items[i].Checked = false;
                                     break;
@@ -940,6 +940,7 @@ namespace D03
                         else
                         {
                             m_listView_main.Items[i].Checked = false;
+                            continue;
                         }
 
                         ReplyResult = Convert.ToString(CGlobalVar.RamCFG_300_W.h0) + "," + Convert.ToString(CGlobalVar.RamCFG_300_W.h1) + ","

@@ -257,6 +257,10 @@ namespace D03
                 if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    if (fVddValue >= 5)
+                    {
+                        ChangeVddSupply(0);
+                    }
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);

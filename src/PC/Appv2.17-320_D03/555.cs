@@ -316,6 +316,10 @@ namespace D03
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK,
                             MessageBoxIcon.Error);
+                    if (fTempInAd >= 5.0f)
+                    {
+                        ChangeVddSupply(0);
+                    }
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK,

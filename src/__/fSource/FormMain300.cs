@@ -321,6 +321,10 @@ namespace D03
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    if (outMax >= 5f)
+                    {
+                        this.ChangeVddSupply(0);
+                    }
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

@@ -47,8 +47,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add ((object)m_nChannel);
             if (!CGlobalVar.m_SerialComu.WriteCmd())  //发送命令
             {
-                MessageBox.Show("写指令失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 m_timer_Sample.Stop();
+                MessageBox.Show("写指令失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -35,7 +35,10 @@ namespace D03
             }
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SerialMain.DiscardInBuffer();
-            m_nAddr = Convert.ToUInt16(m_cmb_LookOutAddr.Text);
+            if (!UInt16.TryParse(m_cmb_LookOutAddr.Text, out m_nAddr))
+            {
+                return;
+            }
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)m_nAddr;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(m_nAddr >> 8);
             
@@ -44,8 +47,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(m_nChannel);
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
             {
-                MessageBox.Show("写指令失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 m_timer_LookOut.Stop();
+                MessageBox.Show("写指令失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
         }

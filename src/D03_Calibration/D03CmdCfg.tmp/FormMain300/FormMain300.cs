@@ -119,7 +119,7 @@ namespace D03
                         this.m_listView_main.Items[i].SubItems[6].Text = str.Trim();
                     }
                     j = 0;
-                    for (j = 0; j < 4; j++)
+                    for (j = 0; j < 4 && this.m_listView_main.Items[i].Checked; j++)
                     {
                         Thread.Sleep(60);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
@@ -297,6 +297,10 @@ namespace D03
                 if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (fOut >= 5)
+                    {
+                        ChangeVddSupply(0);
+                    }
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -115,7 +115,7 @@ namespace D03
 					//			 ADC采样数据计算即保存;
 					Thread.Sleep(60);
 					//压差通道;
-					for (j = 0; j < 4; j++)
+					for (j = 0; j < 4 && m_listView_main.Items[i].Checked; j++)
 					{
 						Thread.Sleep(60);
 						CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
@@ -288,6 +288,10 @@ namespace D03
 				if (CGlobalVar.m_SerialComu.WriteCmd() == false)
 				{
 					MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					if (voltage_temp >= 5)
+					{
+						ChangeVddSupply(0);
+					}
 					return;
 				}
 				MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

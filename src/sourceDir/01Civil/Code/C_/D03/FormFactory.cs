@@ -126,7 +126,7 @@ namespace D03
 						m_listView_main.Items[i].SubItems[6].Text = strTemp.Trim();
 					}
 					System.Threading.Thread.Sleep(60);
-					for(j=0; j<4; j++)
+					for(j=0; j<4 && m_listView_main.Items[i].Checked; j++)
 					{
 						System.Threading.Thread.Sleep(60);
 						CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
@@ -310,6 +310,10 @@ namespace D03
 				if(!CGlobalVar.m_SerialComu.WriteCmd())
 				{
 					MessageBox.Show("指令发送失败！","错误",MessageBoxButtons.OK,MessageBoxIcon.Error);
+					if(m_sensorName >= 5)
+					{
+						ChangeVddSupply(0);
+					}
 					return;
 				}
 				MessageBox.Show("采样取消！","提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
