@@ -400,6 +400,8 @@ namespace D03
                 }
                 catch
                 {
+                    ClosingTh = false;
+                    MessageBox.Show("串口关闭失败!", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 

@@ -152,6 +152,7 @@ namespace D03
                         if (CGlobalVar.m_SerialComu.m_SerialMain.BytesToRead > 0)
                         {
                             Thread.Sleep(20);
+                            Array.Clear(CGlobalVar.m_SerialComu.pRecvBuf, 0, CGlobalVar.m_SerialComu.pRecvBuf.Length);
                             if (CGlobalVar.m_SerialComu.m_SerialMain.Read(CGlobalVar.m_SerialComu.pRecvBuf, 0, 60) > 0
                                 && CGlobalVar.m_SerialComu.RecvCmd() && CGlobalVar.m_SerialComu.m_RecvCmd.m_data.Count >= 4)
                             {

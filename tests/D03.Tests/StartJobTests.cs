@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -95,6 +96,28 @@ namespace D03.Tests
                 Assert.Equal(2000, CGlobalVar.DAC_MinV);
                 Assert.Contains("0.5=2000", File.ReadAllText(Station.FileBeside("SetDacRef.ini")));
                 Assert.Equal((ushort)2000, (ushort)s.Call("ComputeOutputRan", 1.0f));
+
+                bool pressed = false;
+                List<string> seen = Dialogs.Answer(() => s.Click("m_Menu_DACRef_Click"), (form, text) =>
+                {
+                    if (!(form is FormDacRef))
+                    {
+                        return DialogResult.OK;
+                    }
+                    if (!pressed)
+                    {
+                        pressed = true;
+                        Station.Find<CheckBox>(form, "m_checkBox_Chgable").Checked = true;
+                        Station.Find<TextBox>(form, "m_Edit_DacRef05").Text = "2100";
+                        Station.Find<TextBox>(form, "m_Edit_DacRef45").Text = "99x";
+                        Button ok = Station.Find<Button>(form, "m_button_MBOK");
+                        form.BeginInvoke((Action)ok.PerformClick);     // pressed outside the timer tick, so that its message box is answered
+                    }
+                    return DialogResult.None;
+                });
+                Assert.Contains("数据格式错误！", seen);
+                Assert.Equal(2000, CGlobalVar.DAC_MinV);
+                Assert.DoesNotContain("99x", File.ReadAllText(Station.FileBeside("SetDacRef.ini")));
             }
         }
 

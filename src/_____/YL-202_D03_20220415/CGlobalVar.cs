@@ -163,17 +163,19 @@ namespace D03
         {
             UInt16 rtnValue = 0;
             string valueWrite;
-            for (int i = 0; i < RamCFG_300_W.tagLength; i++)
+            tag_RAM ramRead = RamCFG_300_W;
+            for (int i = 0; i < ramRead.tagLength; i++)
             {
-                valueWrite = OperateIniFile.ReadIniData("Ram配置", Convert.ToString(i), "", strFilePath);
+                valueWrite = OperateIniFile.ReadIniData("Ram配置", Convert.ToString(i), string.Format("{0:x4}", ramRead[i]), strFilePath);
                 bool bl = StrToWord(valueWrite, out rtnValue);
                 if (bl != true)
                 {
                     return;
                 }
 
-                RamCFG_300_W[i] = rtnValue;
+                ramRead[i] = rtnValue;
             }
+            RamCFG_300_W = ramRead;
         }
         /// <summary>
         /// 保存配置

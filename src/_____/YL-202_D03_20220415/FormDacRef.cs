@@ -28,17 +28,23 @@ namespace D03
         /// <param name="e"></param>
         private void m_button_MBOK_Click(object sender, EventArgs e)
         {
+            UInt16 nMinV, nMaxV, nMinI, nMaxI;
             try
             {
-                CGlobalVar.DAC_MinV = Convert.ToUInt16(m_Edit_DacRef05.Text.Trim());
-                CGlobalVar.DAC_MaxV = Convert.ToUInt16(m_Edit_DacRef45.Text.Trim());
-                CGlobalVar.DAC_MinI = Convert.ToUInt16(m_Edit_DacRef4.Text.Trim());
-                CGlobalVar.DAC_MaxI = Convert.ToUInt16(m_Edit_DacRef20.Text.Trim());
+                nMinV = Convert.ToUInt16(m_Edit_DacRef05.Text.Trim());
+                nMaxV = Convert.ToUInt16(m_Edit_DacRef45.Text.Trim());
+                nMinI = Convert.ToUInt16(m_Edit_DacRef4.Text.Trim());
+                nMaxI = Convert.ToUInt16(m_Edit_DacRef20.Text.Trim());
             }
             catch
             {
                 MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
+            CGlobalVar.DAC_MinV = nMinV;
+            CGlobalVar.DAC_MaxV = nMaxV;
+            CGlobalVar.DAC_MinI = nMinI;
+            CGlobalVar.DAC_MaxI = nMaxI;
 
             string sFilePath = Application.StartupPath + @"\SetDacRef.ini";
 

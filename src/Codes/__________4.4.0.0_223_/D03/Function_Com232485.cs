@@ -127,6 +127,7 @@ namespace D03
 			try
 			{
 				System.Threading.Thread.Sleep(100);
+				Array.Clear(pRecvBuf, 0, pRecvBuf.Length);
 				if (m_SerialMain.Read(pRecvBuf, 0, 60) > 0)
 				{
 					if (RecvCmd() == true)
@@ -153,6 +154,7 @@ namespace D03
 					System.Threading.Thread.Sleep(200);
 					try
 					{
+						Array.Clear(pRecvBuf, 0, pRecvBuf.Length);
 						if (m_SerialMain.Read(pRecvBuf, 0, 60) > 0)
 						{
 							break;
@@ -216,6 +218,7 @@ namespace D03
 					System.Threading.Thread.Sleep(200);
 					try
 					{
+						Array.Clear(pRecvBuf, 0, pRecvBuf.Length);
 						if (m_SerialMain.Read(pRecvBuf, 0, 60) > 0)
 						{
 							break;
@@ -376,12 +379,12 @@ namespace D03
             {
                 return false;
             }
-            m_RecvCmd.m_ModeCode = pRecvBuf[j + 4];
+            m_RecvCmd.m_CmdCode = pRecvBuf[j + 4];
             bCs += pRecvBuf[j + 4];
 
             m_RecvCmd.m_Length = pRecvBuf[j + 5];
             bCs += pRecvBuf[j + 5];
-            if (pRecvBuf[j + 5] > 45)
+            if (pRecvBuf[j + 5] > 45 || j + 8 + pRecvBuf[j + 5] > pRecvBuf.Length)
             {
                 return false;
             }
