@@ -65,6 +65,21 @@ namespace D03
         }
 
         /// <summary>
+        /// 读参数配置页的通信地址，格式错误时提示
+        /// </summary>
+        private bool ReadAddrMainCal(out UInt16 nAddr)
+        {
+            Int16 nValue;
+            bool bValid = Int16.TryParse(m_Edit_AddrMainCal.Text, out nValue);
+            nAddr = (UInt16)nValue;
+            if (!bValid)
+            {
+                MessageBox.Show("通信地址格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            return bValid;
+        }
+
+        /// <summary>
         /// 下拉框按文字选中，找不到时选缺省项
         /// </summary>
         private static void SelectComboText(ComboBox cmb, string strText, int nDefault)

@@ -473,17 +473,17 @@ namespace D03
             fRan = fRan / fVal;
             if (m_cmb_OutputMode.Text == "电流")
             {
-                uRan = (UInt16)(16384 * (fRan - 4) / 31.349438 + CGlobalVar.DAC_MinI);
+                uRan = (UInt16)Math.Max(0, 16384 * (fRan - 4) / 31.349438 + CGlobalVar.DAC_MinI);
             }
             else
             {
                 if (fVal <= 4)
                 {
-                    uRan = (UInt16)(16384 * fRan / 1.25);
+                    uRan = (UInt16)Math.Max(0, 16384 * fRan / 1.25);
                 }
                 else
                 {
-                    uRan = (UInt16)((CGlobalVar.DAC_MaxV - CGlobalVar.DAC_MinV) * (fRan * fVal - 1) / 4 + CGlobalVar.DAC_MinV);
+                    uRan = (UInt16)Math.Max(0, (CGlobalVar.DAC_MaxV - CGlobalVar.DAC_MinV) * (fRan * fVal - 1) / 4 + CGlobalVar.DAC_MinV);
                 }
             }
             return uRan;
@@ -492,7 +492,12 @@ namespace D03
         private void m_Edit_NomPressMin_W_Leave(object sender, EventArgs e)
         {
             string strText = m_Edit_NomPressMin_W.Text.ToUpper();
-            float fRan = Convert.ToSingle(strText.Replace("V", "").Trim());
+            float fRan;
+            if (!Single.TryParse(strText.Replace("V", "").Trim(), out fRan))
+            {
+                MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             int nRan = ComputeOutputRan(fRan);
             if (nRan < 4)
             {
@@ -508,7 +513,12 @@ namespace D03
         private void m_Edit_NomPressMax_W_Leave(object sender, EventArgs e)
         {
             string strText = m_Edit_NomPressMax_W.Text.ToUpper();
-            float fRan = Convert.ToSingle(strText.Replace("V", "").Trim());
+            float fRan;
+            if (!Single.TryParse(strText.Replace("V", "").Trim(), out fRan))
+            {
+                MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             int nRan = ComputeOutputRan(fRan);
             if (nRan < 4)
             {
@@ -524,7 +534,12 @@ namespace D03
         private void m_Edit_VClampMin_W_Leave(object sender, EventArgs e)
         {
             string strText = m_Edit_VClampMin_W.Text.ToUpper();
-            float fRan = Convert.ToSingle(strText.Replace("V", "").Trim());
+            float fRan;
+            if (!Single.TryParse(strText.Replace("V", "").Trim(), out fRan))
+            {
+                MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             int nRan = ComputeOutputRan(fRan);
             if (nRan < 4)
             {
@@ -540,7 +555,12 @@ namespace D03
         private void m_Edit_VClampMax_W_Leave(object sender, EventArgs e)
         {
             string strText = m_Edit_VClampMax_W.Text.ToUpper();
-            float fRan = Convert.ToSingle(strText.Replace("V", "").Trim());
+            float fRan;
+            if (!Single.TryParse(strText.Replace("V", "").Trim(), out fRan))
+            {
+                MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             int nRan = ComputeOutputRan(fRan);
             if (nRan < 4)
             {
@@ -572,7 +592,7 @@ namespace D03
             }
             if (e.KeyChar == '.')
             {
-                if (((TextBox)sender).Text.IndexOf(".") >= 1)
+                if (((TextBox)sender).Text.IndexOf(".") >= 0)
                 {
                     e.Handled = true;
                     MessageBox.Show("请输入正确数字格式!");
@@ -599,7 +619,7 @@ namespace D03
             }
             if (e.KeyChar == '.')
             {
-                if (((TextBox)sender).Text.IndexOf(".") >= 1)
+                if (((TextBox)sender).Text.IndexOf(".") >= 0)
                 {
                     e.Handled = true;
                     MessageBox.Show("请输入正确数字格式!");
@@ -624,7 +644,7 @@ namespace D03
             }
             if (e.KeyChar == '.')
             {
-                if (((TextBox)sender).Text.IndexOf(".") >= 1)
+                if (((TextBox)sender).Text.IndexOf(".") >= 0)
                 {
                     e.Handled = true;
                     MessageBox.Show("请输入正确数字格式!");
@@ -651,7 +671,7 @@ namespace D03
             }
             if (e.KeyChar == '.')
             {
-                if (((TextBox)sender).Text.IndexOf(".") >= 1)
+                if (((TextBox)sender).Text.IndexOf(".") >= 0)
                 {
                     e.Handled = true;
                     MessageBox.Show("请输入正确数字格式!");

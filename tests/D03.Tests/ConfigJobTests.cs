@@ -52,6 +52,12 @@ namespace D03.Tests
                 seen = Dialogs.AnswerOk(() => s.Call("m_Edit_VClampMax_W_KeyPress", s.Get<TextBox>("m_Edit_VClampMax_W"), key));
                 Assert.True(key.Handled);
                 Assert.Contains("请输入正确数字格式!", seen);
+
+                foreach (string edit in new[] { "m_Edit_NomPressMin_W", "m_Edit_NomPressMax_W", "m_Edit_VClampMin_W", "m_Edit_VClampMax_W" })
+                {
+                    Assert.Contains("数据格式错误！", Dialogs.AnswerOk(() => Leave(s, edit, "-")));
+                }
+                Assert.Equal(2905, CGlobalVar.RamCFG_300_W.PLowNom);
             }
         }
 
@@ -68,6 +74,12 @@ namespace D03.Tests
                 s.Click("m_button_OWIACT_Click");
                 Assert.Equal("OWI打开", s.Text("m_Edit_OWIState"));
                 Assert.Equal(Color.Green, s.Get<TextBox>("m_Edit_OWIState_Cal").BackColor);
+
+                foreach (string button in new[] { "m_button_WriteAll_Click", "m_button_ReadAll_Click", "m_button_WriteCfg_Click", "m_button_OWIACT_Click" })
+                {
+                    s.Type("m_Edit_AddrMainCal", "");
+                    Assert.Contains("通信地址格式错误！", Dialogs.AnswerOk(() => s.Click(button)));
+                }
             }
         }
 

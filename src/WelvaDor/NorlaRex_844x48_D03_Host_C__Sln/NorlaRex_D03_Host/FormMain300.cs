@@ -18,7 +18,9 @@ namespace D03
 
             CGlobalVar.CalcuCHKS();
 
-            ushort uiAddrMain = (ushort)Convert.ToInt16(m_Edit_AddrMainCal.Text);
+            ushort uiAddrMain;
+            if (!ReadAddrMainCal(out uiAddrMain))
+                return;
             m_progressBar_Main.Value = 0;
 
             // 检查OWI是否已经开启，如未开启则发送激活OWI指令
@@ -84,7 +86,9 @@ namespace D03
                 return;
             }
 
-            ushort uiAddrMain = (ushort)Convert.ToInt16(m_Edit_AddrMainCal.Text);
+            ushort uiAddrMain;
+            if (!ReadAddrMainCal(out uiAddrMain))
+                return;
             m_progressBar_Main.Value = 0;
 
             // 检查OWI是否已经开启，如未开启则发送激活OWI指令
@@ -167,7 +171,9 @@ namespace D03
 
             CGlobalVar.CalcuCHKS();
 
-            ushort uiAddrMain = (ushort)Convert.ToInt16(m_Edit_AddrMainCal.Text);
+            ushort uiAddrMain;
+            if (!ReadAddrMainCal(out uiAddrMain))
+                return;
             m_progressBar_Main.Value = 0;
 
             // 检查OWI是否已经开启，如未开启则发送激活OWI指令
@@ -352,7 +358,9 @@ namespace D03
                 return;
             }
 
-            ushort uiAddrMain = (ushort)Convert.ToInt16(m_Edit_AddrMainCal.Text);
+            ushort uiAddrMain;
+            if (!ReadAddrMainCal(out uiAddrMain))
+                return;
             m_progressBar_Main.Value = 0;
 
             // 检查OWI是否已经开启，如未开启则发送激活OWI指令

@@ -80,7 +80,9 @@ namespace D03
             //计算校验和
             CGlobalVar.CalcuCHKS();
             //地址
-            ushort byAddr = (ushort)Convert.ToInt16(m_Edit_AddrMainCal.Text );            
+            ushort byAddr;
+            if (!ReadAddrMainCal(out byAddr))
+                return;
             //写入EEPROM          
             m_progressBar_Main.Value = 0;
             //打开OWI通讯
@@ -312,7 +314,9 @@ namespace D03
                 return;
             }           
             //地址
-            ushort byAddr = (ushort)Convert.ToInt16(m_Edit_AddrMainCal.Text);
+            ushort byAddr;
+            if (!ReadAddrMainCal(out byAddr))
+                return;
             m_progressBar_Main.Value = 0;
             //打开OWI通讯
             if (m_Edit_OWIState.Text == "OWI关闭")
