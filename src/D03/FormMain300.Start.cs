@@ -80,6 +80,19 @@ namespace D03
         }
 
         /// <summary>
+        /// 读输出值（V或mA），格式错误时提示
+        /// </summary>
+        private static bool ReadOutputValue(string strText, out float fValue)
+        {
+            if (Single.TryParse(strText.Replace("V", "").Trim(), out fValue))
+            {
+                return true;
+            }
+            MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+        }
+
+        /// <summary>
         /// 下拉框按文字选中，找不到时选缺省项
         /// </summary>
         private static void SelectComboText(ComboBox cmb, string strText, int nDefault)

@@ -493,11 +493,8 @@ namespace D03
         {
             string strText = m_Edit_NomPressMin_W.Text.ToUpper();
             float fRan;
-            if (!Single.TryParse(strText.Replace("V", "").Trim(), out fRan))
-            {
-                MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (!ReadOutputValue(strText, out fRan))
                 return;
-            }
             int nRan = ComputeOutputRan(fRan);
             if (nRan < 4)
             {
@@ -514,11 +511,8 @@ namespace D03
         {
             string strText = m_Edit_NomPressMax_W.Text.ToUpper();
             float fRan;
-            if (!Single.TryParse(strText.Replace("V", "").Trim(), out fRan))
-            {
-                MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (!ReadOutputValue(strText, out fRan))
                 return;
-            }
             int nRan = ComputeOutputRan(fRan);
             if (nRan < 4)
             {
@@ -535,11 +529,8 @@ namespace D03
         {
             string strText = m_Edit_VClampMin_W.Text.ToUpper();
             float fRan;
-            if (!Single.TryParse(strText.Replace("V", "").Trim(), out fRan))
-            {
-                MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (!ReadOutputValue(strText, out fRan))
                 return;
-            }
             int nRan = ComputeOutputRan(fRan);
             if (nRan < 4)
             {
@@ -556,11 +547,8 @@ namespace D03
         {
             string strText = m_Edit_VClampMax_W.Text.ToUpper();
             float fRan;
-            if (!Single.TryParse(strText.Replace("V", "").Trim(), out fRan))
-            {
-                MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (!ReadOutputValue(strText, out fRan))
                 return;
-            }
             int nRan = ComputeOutputRan(fRan);
             if (nRan < 4)
             {
