@@ -1,321 +1,220 @@
 using System;
-using System.Drawing;
-using System.IO.Ports;
 using System.Threading;
 using System.Windows.Forms;
-
-
-
 
 namespace D03
 {
     public partial class FormMain300 : Form
     {
-    private void m_button_SamT1P2_Click(object sender, EventArgs e)
-    {
-      while (this.ListeningTh)
-      {
-        Application.DoEvents();
-      }
-      int num2 = 0;
-      int num3 = Convert.ToInt32(this.m_cmb_SysNum.Text.Trim());
-      string[] strArray1 = new string[16];
-      this.m_progressBar_Main.Value = 0;
-      if (!CGlobalVar.m_SerialComu.m_SerialMain.IsOpen)
-      {
-        int num4 = (int) MessageBox.Show("串口尚未打开!", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-      }
-      else
-      {
-        if (this.m_Edit_OWIState_Cal.Text == "OWI关闭")
+        private Thread m_threadListen;        //实时输出读取线程
+
+        public FormMain300()
         {
-          if (MessageBox.Show("OWI通信尚未激活，是否重新激活", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.Cancel)
-            return;
-          if (!this.SendCmdActiveOWI((byte) 0))
-          {
-            int num4 = (int) MessageBox.Show("OWI激活失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-            this.m_Edit_OWIState.Text = "OWI关闭";
-            this.m_Edit_OWIState.BackColor = Color.Red;
-            this.m_Edit_OWIState_Cal.Text = "OWI关闭";
-            this.m_Edit_OWIState_Cal.BackColor = Color.Red;
-            return;
-          }
-          this.m_button_OWIACT_Cal.Text = "测量模式";
-          this.m_Edit_OWIState.Text = "OWI打开";
-          this.m_Edit_OWIState.BackColor = Color.Green;
-          this.m_Edit_OWIState_Cal.Text = "OWI打开";
-          this.m_Edit_OWIState_Cal.BackColor = Color.Green;
-        }
-        int index = 0;
-        while (index < num3 && !this.m_listView_main.Items[index].Checked)
-          ++index;
-        if (index >= num3)
-        {
-          int num4 = (int) MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-        }
-        else if (this.m_listView_main.Items[index].SubItems[2].Text == "")
-        {
-          int num4 = (int) MessageBox.Show("模块尚未初始化！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-        }
-        else
-        {
-          string text1 = "温度：" + this.m_strAddT1 + this.m_strAddTUnit + ";  压力：" + this.m_strAddP2 + this.m_strAddPUnit + "!";
-          if (MessageBox.Show(text1, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.Cancel)
-            return;
-          int index1 = 0;
-          while (index1 < num3)
-          {
-            if (this.m_listView_main.Items[index1].Checked)
+            InitializeComponent();
+            this.Menu_Exit.Click += new EventHandler(this.Menu_Exit_Click);
+            this.m_radio_T1Enable.Click += new EventHandler(this.m_radio_TxEnable_ModeClick);
+            this.m_radio_T2Enable.Click += new EventHandler(this.m_radio_TxEnable_ModeClick);
+            this.m_radio_T3Enable.Click += new EventHandler(this.m_radio_TxEnable_ModeClick);
+            this.m_radio_T4Enable.Click += new EventHandler(this.m_radio_TxEnable_ModeClick);
+
+            //OWI状态
+            m_button_OWIACT_Cal.Text = "激活OWI";
+            ShowOWIState(false);
+            m_Edit_AddrMainCal.Text = Convert.ToString(CGlobalVar.ADDR);
+
+            //DAC基准
+            string strFile = Application.StartupPath + "\\SetDacRef.ini";
+            CGlobalVar.DAC_MinV = ReadIniWord("DAC基准", "0.5", CGlobalVar.DAC_MinV, strFile);
+            CGlobalVar.DAC_MaxV = ReadIniWord("DAC基准", "4.5", CGlobalVar.DAC_MaxV, strFile);
+            CGlobalVar.DAC_MinI = ReadIniWord("DAC基准", "4", CGlobalVar.DAC_MinI, strFile);
+            CGlobalVar.DAC_MaxI = ReadIniWord("DAC基准", "20", CGlobalVar.DAC_MaxI, strFile);
+
+            //寄存器配置
+            CGlobalVar.OpenCfg(Application.StartupPath + "\\DefaultMain.cfg");
+
+            //校准设置
+            RefreshFormMain();
+            OpenMainCalSet();
+
+            //打开串口
+            if (CGlobalVar.m_SerialComu.OpenCom())
             {
-              int index2 = 0;
-              while (index2 < 4)
-              {
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte) (index1 + 1);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte) (index1 + 1 >> 8);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte) 18;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte) 3;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 34);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 32);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 2);
-                if (!CGlobalVar.m_SerialComu.WriteCmd())
+                m_Edit_MainCalCom.Text = CGlobalVar.stic_strCom + "：" + CGlobalVar.stic_strBps;
+            }
+            else
+            {
+                m_Edit_MainCalCom.Text = "串口打开失败!";
+            }
+
+            m_threadListen = new Thread(new ThreadStart(ListenOutput));
+            m_threadListen.IsBackground = true;
+            m_threadListen.Start();
+        }
+
+        /// <summary>
+        /// 读INI中的数值，无效时用缺省值
+        /// </summary>
+        private static UInt16 ReadIniWord(string strSection, string strKey, UInt16 nDefault, string strFile)
+        {
+            UInt16 nValue;
+            if (UInt16.TryParse(OperateIniFile.ReadIniData(strSection, strKey, "", strFile), out nValue))
+            {
+                return nValue;
+            }
+            return nDefault;
+        }
+
+        /// <summary>
+        /// 读参数配置页的通信地址，格式错误时提示
+        /// </summary>
+        private bool ReadAddrMainCal(out UInt16 nAddr)
+        {
+            Int16 nValue;
+            bool bValid = Int16.TryParse(m_Edit_AddrMainCal.Text, out nValue);
+            nAddr = (UInt16)nValue;
+            if (!bValid)
+            {
+                MessageBox.Show("通信地址格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            return bValid;
+        }
+
+        /// <summary>
+        /// 读输出值（V或mA），格式错误时提示
+        /// </summary>
+        private static bool ReadOutputValue(string strText, out float fValue)
+        {
+            if (Single.TryParse(strText.Replace("V", "").Trim(), out fValue))
+            {
+                return true;
+            }
+            MessageBox.Show("数据格式错误！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+        }
+
+        /// <summary>
+        /// 下拉框按文字选中，找不到时选缺省项
+        /// </summary>
+        private static void SelectComboText(ComboBox cmb, string strText, int nDefault)
+        {
+            int index = cmb.Items.IndexOf(strText);
+            cmb.SelectedIndex = (index >= 0) ? index : nDefault;
+        }
+
+        /// <summary>
+        /// 读出主界面校准设置
+        /// </summary>
+        private void OpenMainCalSet()
+        {
+            string strFile = Application.StartupPath + "\\MainCalSet.ini";
+            CGlobalVar.stic_strCom = OperateIniFile.ReadIniData("校准板", "串口", CGlobalVar.stic_strCom, strFile);
+            CGlobalVar.stic_strBps = OperateIniFile.ReadIniData("校准板", "波特率", CGlobalVar.stic_strBps, strFile);
+            CGlobalVar.stic_strParity = OperateIniFile.ReadIniData("校准板", "校验", CGlobalVar.stic_strParity, strFile);
+
+            SelectComboText(m_cmb_SysNum, OperateIniFile.ReadIniData("校准设置", "系统数量", "8", strFile), 1);
+            SelectComboText(m_cmb_CalMode, OperateIniFile.ReadIniData("校准设置", "校准模式", "2P-1T", strFile), 0);
+            SelectComboText(m_cmb_OutputMode, OperateIniFile.ReadIniData("校准设置", "输出模式", "电流", strFile), 0);
+            m_Edit_OutMin.Text = OperateIniFile.ReadIniData("校准设置", "最小输出", m_Edit_OutMin.Text, strFile);
+            m_Edit_OutMed.Text = OperateIniFile.ReadIniData("校准设置", "中间输出", m_Edit_OutMed.Text, strFile);
+            m_Edit_OutHigh.Text = OperateIniFile.ReadIniData("校准设置", "高输出", m_Edit_OutHigh.Text, strFile);
+            m_Edit_OutMax.Text = OperateIniFile.ReadIniData("校准设置", "最大输出", m_Edit_OutMax.Text, strFile);
+            SelectComboText(m_cmb_PGain_Cal, OperateIniFile.ReadIniData("校准设置", "P增益", "", strFile), CGlobalVar.RamCFG_300_W.PGain_Slct & 0x1F);
+
+            m_strAddP1 = OperateIniFile.ReadIniData("PT设置", "P1", "", strFile);
+            m_strAddP2 = OperateIniFile.ReadIniData("PT设置", "P2", "", strFile);
+            m_strAddP3 = OperateIniFile.ReadIniData("PT设置", "P3", "", strFile);
+            m_strAddP4 = OperateIniFile.ReadIniData("PT设置", "P4", "", strFile);
+            m_strAddPUnit = OperateIniFile.ReadIniData("PT设置", "P单位", "kpa", strFile);
+            m_strAddT1 = OperateIniFile.ReadIniData("PT设置", "T1", "", strFile);
+            m_strAddT2 = OperateIniFile.ReadIniData("PT设置", "T2", "", strFile);
+            m_strAddT3 = OperateIniFile.ReadIniData("PT设置", "T3", "", strFile);
+            m_strAddT4 = OperateIniFile.ReadIniData("PT设置", "T4", "", strFile);
+            m_strAddTUnit = OperateIniFile.ReadIniData("PT设置", "T单位", "℃", strFile);
+        }
+
+        /// <summary>
+        /// 保存主界面校准设置
+        /// </summary>
+        private void SaveMainCalSet()
+        {
+            string strFile = Application.StartupPath + "\\MainCalSet.ini";
+            OperateIniFile.WriteIniData("校准板", "串口", CGlobalVar.stic_strCom, strFile);
+            OperateIniFile.WriteIniData("校准板", "波特率", CGlobalVar.stic_strBps, strFile);
+            OperateIniFile.WriteIniData("校准板", "校验", CGlobalVar.stic_strParity, strFile);
+
+            OperateIniFile.WriteIniData("校准设置", "系统数量", m_cmb_SysNum.Text, strFile);
+            OperateIniFile.WriteIniData("校准设置", "校准模式", m_cmb_CalMode.Text, strFile);
+            OperateIniFile.WriteIniData("校准设置", "输出模式", m_cmb_OutputMode.Text, strFile);
+            OperateIniFile.WriteIniData("校准设置", "最小输出", m_Edit_OutMin.Text.Trim(), strFile);
+            OperateIniFile.WriteIniData("校准设置", "中间输出", m_Edit_OutMed.Text.Trim(), strFile);
+            OperateIniFile.WriteIniData("校准设置", "高输出", m_Edit_OutHigh.Text.Trim(), strFile);
+            OperateIniFile.WriteIniData("校准设置", "最大输出", m_Edit_OutMax.Text.Trim(), strFile);
+            OperateIniFile.WriteIniData("校准设置", "P增益", m_cmb_PGain_Cal.Text, strFile);
+
+            OperateIniFile.WriteIniData("PT设置", "P1", m_strAddP1, strFile);
+            OperateIniFile.WriteIniData("PT设置", "P2", m_strAddP2, strFile);
+            OperateIniFile.WriteIniData("PT设置", "P3", m_strAddP3, strFile);
+            OperateIniFile.WriteIniData("PT设置", "P4", m_strAddP4, strFile);
+            OperateIniFile.WriteIniData("PT设置", "P单位", m_strAddPUnit, strFile);
+            OperateIniFile.WriteIniData("PT设置", "T1", m_strAddT1, strFile);
+            OperateIniFile.WriteIniData("PT设置", "T2", m_strAddT2, strFile);
+            OperateIniFile.WriteIniData("PT设置", "T3", m_strAddT3, strFile);
+            OperateIniFile.WriteIniData("PT设置", "T4", m_strAddT4, strFile);
+            OperateIniFile.WriteIniData("PT设置", "T单位", m_strAddTUnit, strFile);
+        }
+
+        /// <summary>
+        /// 实时输出读取线程：采样或查看窗口打开时，读取0x1B指令的应答
+        /// </summary>
+        private void ListenOutput()
+        {
+            byte[] Cmd = new byte[4];
+            float f = 0;
+            while (true)
+            {
+                if (m_bSamStart && !ClosingTh && CGlobalVar.m_SerialComu.m_SerialMain.IsOpen)
                 {
-                  this.m_listView_main.Items[index1].Checked = false;
-                  break;
+                    ListeningTh = true;
+                    try
+                    {
+                        if (CGlobalVar.m_SerialComu.m_SerialMain.BytesToRead > 0)
+                        {
+                            Thread.Sleep(20);
+                            Array.Clear(CGlobalVar.m_SerialComu.pRecvBuf, 0, CGlobalVar.m_SerialComu.pRecvBuf.Length);
+                            if (CGlobalVar.m_SerialComu.m_SerialMain.Read(CGlobalVar.m_SerialComu.pRecvBuf, 0, 60) > 0
+                                && CGlobalVar.m_SerialComu.RecvCmd() && CGlobalVar.m_SerialComu.m_RecvCmd.m_data.Count >= 4)
+                            {
+                                for (int i = 0; i < 4; i++)
+                                {
+                                    Cmd[i] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[i];
+                                }
+                                CGlobalVar.CharToDouble(out f, Cmd);
+                                CGlobalVar.stic_DisOut = string.Format("{0:0.0000}", f);
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                    ListeningTh = false;
                 }
-                Thread.Sleep(60);
-                if (!CGlobalVar.m_SerialComu.ReadCmd())
-                {
-                  this.m_listView_main.Items[index1].Checked = false;
-                  break;
-                }
-                this.AdcDataArry[index2] = (int) (short) (((int) (byte) CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1] << 8) + (int) (byte) CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
-                Thread.Sleep(60);
-                ++index2;
-              }
-              if (index2 >= 4)
-              {
-                num2 = this.ComputeAverageAdc();
-                string str = this.m_listView_main.Items[index1].SubItems[6].Text.Trim();
-                char[] chArray = new char[1]{ ',' };
-                string[] strArray2 = str.Split(chArray);
-                strArray2[1] = string.Format("{0}", (object) num2);
-                string text2 = strArray2[0] + "," + strArray2[1] + "," + strArray2[2] + "," + strArray2[3] + "," + strArray2[4] + "," + strArray2[5] + "," + strArray2[6] + "," + strArray2[7] + "," + strArray2[8] + "," + strArray2[9] + "," + strArray2[10] + "," + strArray2[11] + "," + strArray2[12] + "," + strArray2[13] + "," + strArray2[14] + "," + strArray2[15];
-                this.m_listView_main.Items[index1].SubItems[6].Text = text2.Trim();
-              }
-            }
-            Thread.Sleep(60);
-            if (this.m_progressBar_Main.Value < 50)
-              this.m_progressBar_Main.Value += 3;
-            ++index1;
-          }
-          float MaxP = 0.0f;
-          int index3 = 0;
-          while (index3 < num3 && !this.m_listView_main.Items[index3].Checked)
-            ++index3;
-          if (index3 >= num3)
-          {
-            int num4 = (int) MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-          }
-          else
-          {
-            ushort Channel;
-            if (this.m_listView_main.Items[index3].SubItems[2].Text == "电流")
-            {
-              Channel = (ushort) 1;
-            }
-            else
-            {
-              Channel = (ushort) 2;
-              if (this.m_cmb_CalMode.Text == "4P-4T" || this.m_cmb_CalMode.Text == "4P-1T")
-                MaxP = Convert.ToSingle(this.m_Edit_OutMax.Text.Trim());
-              else
-                MaxP = Convert.ToSingle(this.m_Edit_OutHigh.Text.Trim());
-            }
-            string str1 = this.m_listView_main.Items[index3].SubItems[3].Text.Trim();
-            char[] chArray1 = new char[1]{ ',' };
-            string[] strArray3 = str1.Split(chArray1);
-            ushort num10 = Convert.ToUInt16(strArray3[5]);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte) 0;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte) 0;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte) 17;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte) 4;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 33);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 48);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) (byte) num10);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) (byte) ((uint) num10 >> 8));
-            if (!CGlobalVar.m_SerialComu.WriteCmd())
-            {
-              int num4 = (int) MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-              return;
-            }
-            this.m_progressBar_Main.Value = 60;
-            Thread.Sleep(60);
-            ushort num11 = CGlobalVar.RamCFG_300_W.Temp_SE;
-            ushort num12 = (ushort) ((uint) (ushort) ((uint) num11 << 3) | 7U);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte) 0;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte) 0;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte) 17;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte) 3;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 33);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 103);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) (byte) num12);
-            if (!CGlobalVar.m_SerialComu.WriteCmd())
-            {
-              int num4 = (int) MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-              return;
-            }
-            this.m_progressBar_Main.Value = 70;
-            Thread.Sleep(50);
-            if (MaxP >= 5.0)
-            {
-              CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-              CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte) 0;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte) 0;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte) 21;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte) 1;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 1);
-              if (!CGlobalVar.m_SerialComu.WriteCmd())
-              {
-                int num4 = (int) MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                return;
-              }
-            }
-            CGlobalVar.FrmSample.m_nAddr = (ushort) (index3 + 1);
-            if (this.m_listView_main.Items[index3].SubItems[2].Text == "电流")
-            {
-              CGlobalVar.FrmSample.m_nChannel = (byte) 1;
-              CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = this.m_bSamByHand;
-              CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-              CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", (object) (index3 + 1));
-            }
-            else
-            {
-              CGlobalVar.FrmSample.m_nChannel = (byte) 2;
-              CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = this.m_bSamByHand;
-              CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-              CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", (object) (index3 + 1));
-            }
-            this.m_bSamStart = true;
-            if (!this.m_bSamByHand)
-              CGlobalVar.FrmSample.StartLook();
-            DialogResult dialogResult = CGlobalVar.FrmSample.ShowDialog();
-            if (dialogResult == DialogResult.OK)
-            {
-              this.m_bSamStart = false;
-              this.m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-              string str2 = this.m_listView_main.Items[index3].SubItems[4].Text.Trim();
-              char[] chArray2 = new char[1]{ ',' };
-              string[] strArray4 = str2.Split(chArray2);
-              strArray4[1] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
-              string text2 = strArray4[0] + "," + strArray4[1] + "," + strArray4[2] + "," + strArray4[3] + "," + strArray4[4] + "," + strArray4[5] + "," + strArray4[6] + "," + strArray4[7] + "," + strArray4[8] + "," + strArray4[9] + "," + strArray4[10] + "," + strArray4[11] + "," + strArray4[12] + "," + strArray4[13] + "," + strArray4[14] + "," + strArray4[15];
-              this.m_listView_main.Items[index3].SubItems[4].Text = text2.Trim();
-            }
-            else
-            {
-              this.m_bSamStart = false;
-              Thread.Sleep(60);
-              ushort num4 = CGlobalVar.RamCFG_300_W.Temp_SE;
-              ushort num5 = (ushort) ((uint) (ushort) ((uint) num4 << 3) | 6U);
-              CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-              CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte) 0;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte) 0;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte) 17;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte) 3;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 33);
-              CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 103);
-              CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) (byte) num5);
-              if (!CGlobalVar.m_SerialComu.WriteCmd())
-              {
-                int num6 = (int) MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                if ((double) MaxP >= 5.0)
-                  this.ChangeVddSupply((byte) 0);
-                return;
-              }
-              int num7 = (int) MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-              if ((double) MaxP >= 5.0)
-                this.ChangeVddSupply((byte) 0);
-              return;
-            }
-            byte[] numArray = new byte[4];
-            float pResult = 0.0f;
-            int index4 = index3 + 1;
-            while (index4 < num3)
-            {
-              if (this.m_listView_main.Items[index4].Checked)
-              {
                 Thread.Sleep(50);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte) (index4 + 1);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte) (index4 + 1 >> 8);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte) 27;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte) 1;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) Channel);
-                if (!CGlobalVar.m_SerialComu.WriteCmd())
-                  this.m_listView_main.Items[index4].Checked = false;
-                if (this.m_listView_main.Items[index4].Checked)
-                {
-                  Thread.Sleep(50);
-                  if (CGlobalVar.m_SerialComu.ReadCmd())
-                  {
-                    numArray[0] = (byte) CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0];
-                    numArray[1] = (byte) CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1];
-                    numArray[2] = (byte) CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2];
-                    numArray[3] = (byte) CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
-                    CGlobalVar.CharToDouble(out pResult, numArray);
-                    string str2 = this.m_listView_main.Items[index4].SubItems[4].Text.Trim();
-                    char[] chArray2 = new char[1]{ ',' };
-                    string[] strArray4 = str2.Split(chArray2);
-                    strArray4[1] = string.Format("{0:0.0000}", (object) pResult);
-                    string text2 = strArray4[0] + "," + strArray4[1] + "," + strArray4[2] + "," + strArray4[3] + "," + strArray4[4] + "," + strArray4[5] + "," + strArray4[6] + "," + strArray4[7] + "," + strArray4[8] + "," + strArray4[9] + "," + strArray4[10] + "," + strArray4[11] + "," + strArray4[12] + "," + strArray4[13] + "," + strArray4[14] + "," + strArray4[15];
-                    this.m_listView_main.Items[index4].SubItems[4].Text = text2.Trim();
-                  }
-                  else
-                    this.m_listView_main.Items[index4].Checked = false;
-                }
-                if (this.m_progressBar_Main.Value < 97)
-                  this.m_progressBar_Main.Value += 3;
-              }
-              ++index4;
             }
-            if ((double) MaxP >= 5.0)
-            {
-              CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-              CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte) 0;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte) 0;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte) 21;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte) 1;
-              CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 0);
-              if (!CGlobalVar.m_SerialComu.WriteCmd())
-              {
-                int num4 = (int) MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                return;
-              }
-            }
-            Thread.Sleep(60);
-            ushort num8 = CGlobalVar.RamCFG_300_W.Temp_SE;
-            ushort num9 = (ushort) ((uint) (ushort) ((uint) num8 << 3) | 6U);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte) 0;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte) 0;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte) 17;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte) 3;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 33);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) 103);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((object) (byte) num9);
-            if (!CGlobalVar.m_SerialComu.WriteCmd())
-            {
-              int num4 = (int) MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-              return;
-            }
-            this.m_progressBar_Main.Value = 100;
-            this.m_bT1P2_Down = true;
-            this.m_button_SamT1P2.BackgroundImage = (Image) Properties.Resources.sambuttongreen;
-          }
         }
-      }
+
+        private void m_menu_SetCom_Click(object sender, EventArgs e)
+        {
+            m_Menu_MainBoard_Click(sender, e);
+        }
+
+        private void Menu_Exit_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void MenuAbout_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show("D03校准测试\r\nPGA300压力变送器校准系统\r\n版本：" + Application.ProductVersion, "关于", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
     }
-  }
 }
