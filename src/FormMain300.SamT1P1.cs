@@ -17,7 +17,7 @@ namespace D03
 				Application.DoEvents();
 			}
 
-			int	m_nAdcData = 0;
+			int	nAdcData = 0;
 			
 			char[] chr =new char[1]; 
 			chr[0]=',';
@@ -25,7 +25,7 @@ namespace D03
 			string strTemp;
 			int SysChNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
 			int i,j;
-			int m_nMinSeIndex = 0;
+			int nMinSeIndex = 0;
 			ushort k;
 
 			m_progressBar_Main.Value = 0;
@@ -61,7 +61,7 @@ namespace D03
 			{
 				if (m_listView_main.Items[i].Checked == true)
 				{
-					m_nMinSeIndex = i;
+					nMinSeIndex = i;
 					break;
 				}
 			}
@@ -71,7 +71,7 @@ namespace D03
 				return;
 			}
 
-			if(m_listView_main.Items[m_nMinSeIndex].SubItems[2].Text == "")
+			if(m_listView_main.Items[nMinSeIndex].SubItems[2].Text == "")
 			{
 				MessageBox.Show("模块尚未初始化！","提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				return;
@@ -115,10 +115,10 @@ namespace D03
 					}
 					if(j>=4)
 					{
-						m_nAdcData = ComputeAverageAdc();
+						nAdcData = ComputeAverageAdc();
 						strTemp = m_listView_main.Items[i].SubItems[6].Text.Trim();
 						strArr = strTemp.Split(chr);
-						strArr[0] = string.Format("{0}",m_nAdcData);
+						strArr[0] = string.Format("{0}",nAdcData);
 						strTemp = strArr[0] + "," + strArr[1] + "," + strArr[2] + "," + strArr[3] +
 							"," + strArr[4] + "," + strArr[5] + "," + strArr[6] + "," + strArr[7] +
 							"," + strArr[8] + "," + strArr[9] + "," + strArr[10] + "," + strArr[11] +
@@ -154,10 +154,10 @@ namespace D03
 					}
 					if(j>=4)
 					{
-						m_nAdcData = ComputeAverageAdc();
+						nAdcData = ComputeAverageAdc();
 						strTemp = m_listView_main.Items[i].SubItems[7].Text.Trim();
 						strArr = strTemp.Split(chr);
-						strArr[0] = string.Format("{0}",m_nAdcData);
+						strArr[0] = string.Format("{0}",nAdcData);
 						strTemp = strArr[0] + "," + strArr[1] + "," + strArr[2] + "," + strArr[3]; 
 						m_listView_main.Items[i].SubItems[7].Text = strTemp.Trim();
 					}
@@ -169,13 +169,13 @@ namespace D03
 				}
 			}
 
-			float m_sensorName = 0;
-			ushort m_nMinModeSel;
+			float fOutMax = 0;
+			ushort nMinModeSel;
 			for(i=0; i<SysChNum; i++)
 			{
 				if (m_listView_main.Items[i].Checked == true)
 				{
-					m_nMinSeIndex = i;
+					nMinSeIndex = i;
 					break;
 				}
 			}
@@ -184,24 +184,24 @@ namespace D03
 				MessageBox.Show("未发现连接模块！","错误",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return;
 			}
-			if(m_listView_main.Items[m_nMinSeIndex].SubItems[2].Text == "电流")
+			if(m_listView_main.Items[nMinSeIndex].SubItems[2].Text == "电流")
 			{
-				m_nMinModeSel = 1;
+				nMinModeSel = 1;
 			}
 			else
 			{
-				m_nMinModeSel = 2;
+				nMinModeSel = 2;
 				if((m_cmb_CalMode.Text == "4P-4T")||(m_cmb_CalMode.Text == "4P-1T"))
 				{
-					m_sensorName = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+					fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
 				}
 				else
 				{
-					m_sensorName = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+					fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
 				}
 			}
 
-			strTemp = m_listView_main.Items[m_nMinSeIndex].SubItems[3].Text.Trim();
+			strTemp = m_listView_main.Items[nMinSeIndex].SubItems[3].Text.Trim();
 			strArr = strTemp.Split(chr);
 			k = Convert.ToUInt16(strArr[4]);  
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
@@ -242,7 +242,7 @@ namespace D03
 			}
 			m_progressBar_Main.Value = 70;
 			System.Threading.Thread.Sleep(50);
-			if(m_sensorName >= 5)
+			if(fOutMax >= 5)
 			{
 				CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
 				CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -257,13 +257,13 @@ namespace D03
 					return;
 				}
 			}
-			CGlobalVar.FrmSample.m_nAddr = (ushort)(m_nMinSeIndex + 1);
-			if(m_listView_main.Items[m_nMinSeIndex].SubItems[2].Text == "电流")
+			CGlobalVar.FrmSample.m_nAddr = (ushort)(nMinSeIndex + 1);
+			if(m_listView_main.Items[nMinSeIndex].SubItems[2].Text == "电流")
 			{
 				CGlobalVar.FrmSample.m_nChannel = 1;
 				CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
 				CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-				CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:",(m_nMinSeIndex + 1));
+				CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:",(nMinSeIndex + 1));
 			
 			}
 			else
@@ -271,7 +271,7 @@ namespace D03
 				CGlobalVar.FrmSample.m_nChannel = 2;
 				CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
 				CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-				CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:",(m_nMinSeIndex + 1));
+				CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:",(nMinSeIndex + 1));
 			}
 			m_bSamStart = true;
 			if(!m_bSamByHand)
@@ -282,14 +282,14 @@ namespace D03
 			{
 				m_bSamStart = false;
 				m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-				strTemp = m_listView_main.Items[m_nMinSeIndex].SubItems[4].Text.Trim();
+				strTemp = m_listView_main.Items[nMinSeIndex].SubItems[4].Text.Trim();
 				strArr = strTemp.Split(chr);
 				strArr[0] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
 				strTemp = strArr[0] + "," + strArr[1] + "," + strArr[2] + "," + strArr[3] +
 					"," + strArr[4] + "," + strArr[5] + "," + strArr[6] + "," + strArr[7] +
 					"," + strArr[8] + "," + strArr[9] + "," + strArr[10] + "," + strArr[11] +
 					"," + strArr[12] + "," + strArr[13] + "," + strArr[14] + "," + strArr[15]; 
-				m_listView_main.Items[m_nMinSeIndex].SubItems[4].Text = strTemp.Trim(); 
+				m_listView_main.Items[nMinSeIndex].SubItems[4].Text = strTemp.Trim(); 
 			}
 			else
 			{
@@ -310,14 +310,14 @@ namespace D03
 				if(!CGlobalVar.m_SerialComu.WriteCmd())
 				{
 					MessageBox.Show("指令发送失败！","错误",MessageBoxButtons.OK,MessageBoxIcon.Error);
-					if(m_sensorName >= 5)
+					if(fOutMax >= 5)
 					{
 						ChangeVddSupply(0);
 					}
 					return;
 				}
 				MessageBox.Show("采样取消！","提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
-				if(m_sensorName >= 5)
+				if(fOutMax >= 5)
 				{
 					ChangeVddSupply(0);
 				}
@@ -325,8 +325,8 @@ namespace D03
 			}
 
 			byte[] ReadBuf = new byte[4];
-			float fvref;
-			for(i= m_nMinSeIndex + 1; i<SysChNum; i++)
+			float fOut;
+			for(i= nMinSeIndex + 1; i<SysChNum; i++)
 			{
 				if(m_listView_main.Items[i].Checked == true)
 				{
@@ -336,7 +336,7 @@ namespace D03
 					CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((i+1)>>8);	
 					CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x1B;
 					CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
-					CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(m_nMinModeSel);
+					CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(nMinModeSel);
 
 					if(!CGlobalVar.m_SerialComu.WriteCmd())
 					{
@@ -351,10 +351,10 @@ namespace D03
 							ReadBuf[1] =(byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1];
 							ReadBuf[2] =(byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2];
 							ReadBuf[3] =(byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
-							CGlobalVar.CharToDouble(out fvref,ReadBuf);
+							CGlobalVar.CharToDouble(out fOut,ReadBuf);
 							strTemp = m_listView_main.Items[i].SubItems[4].Text.Trim();
 							strArr = strTemp.Split(chr);
-							strArr[0] = string.Format("{0:0.0000}",fvref);
+							strArr[0] = string.Format("{0:0.0000}",fOut);
 							strTemp = strArr[0] + "," + strArr[1] + "," + strArr[2] + "," + strArr[3] +
 								"," + strArr[4] + "," + strArr[5] + "," + strArr[6] + "," + strArr[7] +
 								"," + strArr[8] + "," + strArr[9] + "," + strArr[10] + "," + strArr[11] +
@@ -372,7 +372,7 @@ namespace D03
 					}
 				}
 			}
-			if(m_sensorName >= 5)
+			if(fOutMax >= 5)
 			{
 				CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
 				CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;

@@ -10,18 +10,18 @@ namespace D03
         private void m_button_SamT2P4_Click(object sender, EventArgs e)
         {
             int i, j, nSysNum;
-            int nMinAdc = 0;
-            String StrPro;
-            int k, nItem;
+            int nAdcAverage = 0;
+            string strTemp;
+            int nValue;
             string[] strItemDetail = new string[16];
-            int nOWIAPCnum = 0;   // a OWI number
-            UInt16 nOWIId;
-            float Outmax_hold = 0;
+            int nFirstIndex = 0;
+            UInt16 nChannel;
+            float fOutMax = 0;
             while (ListeningTh == true)
             {
                 Application.DoEvents();
             }
-            nMinAdc = 0;
+            nAdcAverage = 0;
             nSysNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
 
             m_progressBar_Main.Value = 0;
@@ -57,31 +57,31 @@ namespace D03
                 }
             }
 
-            nOWIAPCnum = nSysNum;
+            nFirstIndex = nSysNum;
             for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
-                    nOWIAPCnum = i;
+                    nFirstIndex = i;
                     break;
                 }
             }
 
-            if (nOWIAPCnum >= nSysNum)
+            if (nFirstIndex >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
-            if (m_listView_main.Items[nOWIAPCnum].SubItems[2].Text == "")
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "")
             {
                 MessageBox.Show("模块尚未初始化！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 
 
-            StrPro = "温度：" + m_strAddT2 + m_strAddTUnit + ";  压力：" + m_strAddP4 + m_strAddPUnit + "!";
-            if (MessageBox.Show(StrPro, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+            strTemp = "温度：" + m_strAddT2 + m_strAddTUnit + ";  压力：" + m_strAddP4 + m_strAddPUnit + "!";
+            if (MessageBox.Show(strTemp, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
             {
                 return;
             }           
@@ -116,17 +116,17 @@ namespace D03
                     if (j >= 4)
                     {
 
-                        nMinAdc = ComputeAverageAdc();
+                        nAdcAverage = ComputeAverageAdc();
 
-                        StrPro = m_listView_main.Items[i].SubItems[6].Text.Trim();
-                        strItemDetail = StrPro.Split(',');
-                        strItemDetail[7] = string.Format("{0}", nMinAdc);
+                        strTemp = m_listView_main.Items[i].SubItems[6].Text.Trim();
+                        strItemDetail = strTemp.Split(',');
+                        strItemDetail[7] = string.Format("{0}", nAdcAverage);
 
-                        StrPro = strItemDetail[0] + "," + strItemDetail[1] + "," + strItemDetail[2] + "," + strItemDetail[3] + ","
+                        strTemp = strItemDetail[0] + "," + strItemDetail[1] + "," + strItemDetail[2] + "," + strItemDetail[3] + ","
                                         + strItemDetail[4] + "," + strItemDetail[5] + "," + strItemDetail[6] + "," + strItemDetail[7] + ","
                                         + strItemDetail[8] + "," + strItemDetail[9] + "," + strItemDetail[10] + "," + strItemDetail[11] + ","
                                         + strItemDetail[12] + "," + strItemDetail[13] + "," + strItemDetail[14] + "," + strItemDetail[15];
-                        m_listView_main.Items[i].SubItems[6].Text = StrPro.Trim();
+                        m_listView_main.Items[i].SubItems[6].Text = strTemp.Trim();
                     }
 
                 }
@@ -136,44 +136,44 @@ namespace D03
                     m_progressBar_Main.Value += 3;
                 }
             }
-            Outmax_hold = 0;
-            nOWIAPCnum = nSysNum;
+            fOutMax = 0;
+            nFirstIndex = nSysNum;
             for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
-                    nOWIAPCnum = i;
+                    nFirstIndex = i;
                     break;
                 }
             }
 
-            if (nOWIAPCnum >= nSysNum)
+            if (nFirstIndex >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
-            if (m_listView_main.Items[nOWIAPCnum].SubItems[2].Text == "电流")
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
-                nOWIId = 1;
+                nChannel = 1;
             }
             else
             {
-                nOWIId = 2;
+                nChannel = 2;
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")
                 {
-                    Outmax_hold = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
                 }
                 else
                 {
-                    Outmax_hold = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
                 }
             }
 
 
-            StrPro = m_listView_main.Items[nOWIAPCnum].SubItems[3].Text.Trim();
-            strItemDetail = StrPro.Split(',');
-            nItem = Convert.ToUInt16(strItemDetail[7]);
+            strTemp = m_listView_main.Items[nFirstIndex].SubItems[3].Text.Trim();
+            strItemDetail = strTemp.Split(',');
+            nValue = Convert.ToUInt16(strItemDetail[7]);
 
 
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
@@ -183,8 +183,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(33);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(48);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nItem);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nItem >> 8));
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue >> 8));
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -195,9 +195,9 @@ namespace D03
             Thread.Sleep(60);
 
 
-            nItem = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nItem = nItem << 3;
-            nItem = 0x07 | nItem;
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue = nValue << 3;
+            nValue = 0x07 | nValue;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -205,7 +205,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(33);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(103);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nItem);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -213,7 +213,7 @@ namespace D03
             }
             m_progressBar_Main.Value = 70;
             Thread.Sleep(50);
-            if (Outmax_hold >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -227,20 +227,20 @@ namespace D03
                     return;
                 }
             }
-            CGlobalVar.FrmSample.m_nAddr = (ushort)(nOWIAPCnum + 1);
-            if (m_listView_main.Items[nOWIAPCnum].SubItems[2].Text == "电流")
+            CGlobalVar.FrmSample.m_nAddr = (ushort)(nFirstIndex + 1);
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 CGlobalVar.FrmSample.m_nChannel = 1;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nOWIAPCnum + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             else
             {
                 CGlobalVar.FrmSample.m_nChannel = 2;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nOWIAPCnum + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             m_bSamStart = true;
             if (m_bSamByHand == false)
@@ -248,28 +248,27 @@ namespace D03
                 CGlobalVar.FrmSample.StartLook();
             }
 
-            DialogResult Result = CGlobalVar.FrmSample.ShowDialog();
-            if (Result == DialogResult.OK)
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
             {
                 m_bSamStart = false;
                 m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-                StrPro = m_listView_main.Items[nOWIAPCnum].SubItems[4].Text.Trim();
-                strItemDetail = StrPro.Split(',');
+                strTemp = m_listView_main.Items[nFirstIndex].SubItems[4].Text.Trim();
+                strItemDetail = strTemp.Split(',');
                 strItemDetail[7] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
-                StrPro = strItemDetail[0] + "," + strItemDetail[1] + "," + strItemDetail[2] + "," + strItemDetail[3] + ","
+                strTemp = strItemDetail[0] + "," + strItemDetail[1] + "," + strItemDetail[2] + "," + strItemDetail[3] + ","
                                 + strItemDetail[4] + "," + strItemDetail[5] + "," + strItemDetail[6] + "," + strItemDetail[7] + ","
                                 + strItemDetail[8] + "," + strItemDetail[9] + "," + strItemDetail[10] + "," + strItemDetail[11] + ","
                                 + strItemDetail[12] + "," + strItemDetail[13] + "," + strItemDetail[14] + "," + strItemDetail[15];
-                m_listView_main.Items[nOWIAPCnum].SubItems[4].Text = StrPro.Trim();
+                m_listView_main.Items[nFirstIndex].SubItems[4].Text = strTemp.Trim();
             }
             else
             {
                 m_bSamStart = false;
                 Thread.Sleep(60);
 
-                nItem = CGlobalVar.RamCFG_300_W.Temp_SE;
-                nItem = nItem << 3;
-                nItem = 0x06 | nItem;
+                nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+                nValue = nValue << 3;
+                nValue = 0x06 | nValue;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -277,18 +276,18 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(33);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(103);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nItem);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
                 if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    if (Outmax_hold >= 5)
+                    if (fOutMax >= 5)
                     {
                         ChangeVddSupply(0);
                     }
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                if (Outmax_hold >= 5)
+                if (fOutMax >= 5)
                 {
                     ChangeVddSupply(0);
                 }
@@ -296,7 +295,7 @@ namespace D03
             }
             float f = 0;
             Byte[] Cmd = new Byte[4];
-            for (i = nOWIAPCnum + 1; i < nSysNum; i++)
+            for (i = nFirstIndex + 1; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -306,7 +305,7 @@ namespace D03
                     CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((i + 1) >> 8);
                     CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 27;
                     CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
-                    CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(nOWIId);
+                    CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(nChannel);
                     if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                     {
                         m_listView_main.Items[i].Checked = false;
@@ -321,15 +320,15 @@ namespace D03
                             Cmd[2] = (Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2];
                             Cmd[3] = (Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
                             CGlobalVar.CharToDouble(out f, Cmd);
-                            StrPro = m_listView_main.Items[i].SubItems[4].Text.Trim();
-                            strItemDetail = StrPro.Split(',');
+                            strTemp = m_listView_main.Items[i].SubItems[4].Text.Trim();
+                            strItemDetail = strTemp.Split(',');
                             strItemDetail[7] = string.Format("{0:0.0000}", f);
 
-                            StrPro = strItemDetail[0] + "," + strItemDetail[1] + "," + strItemDetail[2] + "," + strItemDetail[3] + ","
+                            strTemp = strItemDetail[0] + "," + strItemDetail[1] + "," + strItemDetail[2] + "," + strItemDetail[3] + ","
                                             + strItemDetail[4] + "," + strItemDetail[5] + "," + strItemDetail[6] + "," + strItemDetail[7] + ","
                                             + strItemDetail[8] + "," + strItemDetail[9] + "," + strItemDetail[10] + "," + strItemDetail[11] + ","
                                             + strItemDetail[12] + "," + strItemDetail[13] + "," + strItemDetail[14] + "," + strItemDetail[15];
-                            m_listView_main.Items[i].SubItems[4].Text = StrPro.Trim();
+                            m_listView_main.Items[i].SubItems[4].Text = strTemp.Trim();
                         }
                         else
                         {
@@ -343,7 +342,7 @@ namespace D03
                     }
                 }
             }
-            if (Outmax_hold >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -358,9 +357,9 @@ namespace D03
                 }
             }
             Thread.Sleep(60);
-            nItem = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nItem = nItem << 3;
-            nItem = 0x06 | nItem;
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue = nValue << 3;
+            nValue = 0x06 | nValue;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -368,7 +367,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(33);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(103);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nItem);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);

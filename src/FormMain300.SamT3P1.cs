@@ -14,13 +14,13 @@ namespace D03
                 Application.DoEvents();
             }
 
-            int a;
+            int nAdcAverage;
             int nSysNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
-            string[] tTemp = new string[16];
+            string[] strArray = new string[16];
             string strTemp;
             int j, k;
-            int nMin = 0;
-            ushort u;
+            int nFirstIndex = 0;
+            ushort nValue;
             m_progressBar_Main.Value = 0;
             if (!CGlobalVar.m_SerialComu.m_SerialMain.IsOpen)
             {
@@ -52,7 +52,7 @@ namespace D03
             {
                 if (m_listView_main.Items[k].Checked)
                 {
-                    nMin = k; break;
+                    nFirstIndex = k; break;
                 }
             }
             if (k >= nSysNum)
@@ -60,16 +60,15 @@ namespace D03
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (m_listView_main.Items[nMin].SubItems[2].Text == "")
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "")
             {
                 MessageBox.Show("模块尚未初始化！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
-            ushort nCalType;
-            float f, fRead;
-            DialogResult dr;
-            byte[] Temp;
+            ushort nChannel;
+            float fOutMax, fRead;
+            byte[] ReadBuf;
 
             strTemp = "温度：";
             strTemp += m_strAddT3;
@@ -112,13 +111,13 @@ namespace D03
                     }
                     if (j >= 4)
                     {
-                        a = ComputeAverageAdc();
+                        nAdcAverage = ComputeAverageAdc();
                         strTemp = m_listView_main.Items[k].SubItems[6].Text.Trim();
-                        tTemp = strTemp.Split(',');
-                        tTemp[8] = string.Format("{0}", a);
-                        strTemp = tTemp[0] + "," + tTemp[1] + "," + tTemp[2] + "," + tTemp[3] + ","
-                             + tTemp[4] + "," + tTemp[5] + "," + tTemp[6] + "," + tTemp[7] + "," + tTemp[8] + "," + tTemp[9] + ","
-                             + tTemp[10] + "," + tTemp[11] + "," + tTemp[12] + "," + tTemp[13] + "," + tTemp[14] + "," + tTemp[15];
+                        strArray = strTemp.Split(',');
+                        strArray[8] = string.Format("{0}", nAdcAverage);
+                        strTemp = strArray[0] + "," + strArray[1] + "," + strArray[2] + "," + strArray[3] + ","
+                             + strArray[4] + "," + strArray[5] + "," + strArray[6] + "," + strArray[7] + "," + strArray[8] + "," + strArray[9] + ","
+                             + strArray[10] + "," + strArray[11] + "," + strArray[12] + "," + strArray[13] + "," + strArray[14] + "," + strArray[15];
                         m_listView_main.Items[k].SubItems[6].Text = strTemp.Trim();
                     }
                     Thread.Sleep(60);
@@ -148,11 +147,11 @@ namespace D03
                     }
                     if (j >= 4)
                     {
-                        a = ComputeAverageAdc();
+                        nAdcAverage = ComputeAverageAdc();
                         strTemp = m_listView_main.Items[k].SubItems[7].Text.Trim();
-                        tTemp = strTemp.Split(',');
-                        tTemp[2] = string.Format("{0}", a);
-                        strTemp = tTemp[0] + "," + tTemp[1] + "," + tTemp[2] + "," + tTemp[3];
+                        strArray = strTemp.Split(',');
+                        strArray[2] = string.Format("{0}", nAdcAverage);
+                        strTemp = strArray[0] + "," + strArray[1] + "," + strArray[2] + "," + strArray[3];
                         m_listView_main.Items[k].SubItems[7].Text = strTemp.Trim();
                     }
                 }
@@ -160,12 +159,12 @@ namespace D03
                 if (m_progressBar_Main.Value < 50)
                     m_progressBar_Main.Value += 3;
             }
-            f = 0;
+            fOutMax = 0;
             for (k = 0; k < nSysNum; k++)
             {
                 if (m_listView_main.Items[k].Checked)
                 {
-                    nMin = k;
+                    nFirstIndex = k;
                     break;
                 }
             }
@@ -174,25 +173,25 @@ namespace D03
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (m_listView_main.Items[nMin].SubItems[2].Text == "电流")
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
-                nCalType = 1;
+                nChannel = 1;
             }
             else
             {
-                nCalType = 2;
+                nChannel = 2;
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")
                 {
-                    f = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
                 }
                 else
                 {
-                    f = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
                 }
             }
-            strTemp = m_listView_main.Items[nMin].SubItems[3].Text.Trim();
-            tTemp = strTemp.Split(',');
-            u = Convert.ToUInt16(tTemp[4]);
+            strTemp = m_listView_main.Items[nFirstIndex].SubItems[3].Text.Trim();
+            strArray = strTemp.Split(',');
+            nValue = Convert.ToUInt16(strArray[4]);
 
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -201,8 +200,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(33);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(48);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)u);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(u >> 8));//High Byte
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue >> 8));//High Byte
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -210,9 +209,9 @@ namespace D03
             }
             m_progressBar_Main.Value = 60;
             Thread.Sleep(60);
-            u = CGlobalVar.RamCFG_300_W.Temp_SE;
-            u <<= 3;
-            u |= 7;
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue <<= 3;
+            nValue |= 7;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -220,7 +219,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(33);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(103);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)u);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -229,7 +228,7 @@ namespace D03
             m_progressBar_Main.Value = 70;
             Thread.Sleep(50);
 
-            if (f >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -244,45 +243,44 @@ namespace D03
                 }
             }
 
-            CGlobalVar.FrmSample.m_nAddr = (ushort)(nMin + 1);
-            if (m_listView_main.Items[nMin].SubItems[2].Text == "电流")
+            CGlobalVar.FrmSample.m_nAddr = (ushort)(nFirstIndex + 1);
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 CGlobalVar.FrmSample.m_nChannel = 1;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nMin + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             else
             {
                 CGlobalVar.FrmSample.m_nChannel = 2;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nMin + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             m_bSamStart = true;
             if (!m_bSamByHand)
                 CGlobalVar.FrmSample.StartLook();
-            dr = CGlobalVar.FrmSample.ShowDialog();
-            if (dr == DialogResult.OK)
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
             {
                 m_bSamStart = false;
                 m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-                strTemp = m_listView_main.Items[nMin].SubItems[4].Text.Trim();
-                tTemp = strTemp.Split(',');
-                tTemp[8] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
-                strTemp = tTemp[0] + "," + tTemp[1] + "," + tTemp[2] + "," + tTemp[3] + ","
-                     + tTemp[4] + "," + tTemp[5] + "," + tTemp[6] + "," + tTemp[7] + "," + tTemp[8] + "," + tTemp[9] + ","
-                     + tTemp[10] + "," + tTemp[11] + "," + tTemp[12] + "," + tTemp[13] + "," + tTemp[14] + "," + tTemp[15];
-                m_listView_main.Items[nMin].SubItems[4].Text = strTemp.Trim();
+                strTemp = m_listView_main.Items[nFirstIndex].SubItems[4].Text.Trim();
+                strArray = strTemp.Split(',');
+                strArray[8] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
+                strTemp = strArray[0] + "," + strArray[1] + "," + strArray[2] + "," + strArray[3] + ","
+                     + strArray[4] + "," + strArray[5] + "," + strArray[6] + "," + strArray[7] + "," + strArray[8] + "," + strArray[9] + ","
+                     + strArray[10] + "," + strArray[11] + "," + strArray[12] + "," + strArray[13] + "," + strArray[14] + "," + strArray[15];
+                m_listView_main.Items[nFirstIndex].SubItems[4].Text = strTemp.Trim();
 
             }
             else
             {
                 m_bSamStart = false;
                 Thread.Sleep(60);
-                u = CGlobalVar.RamCFG_300_W.Temp_SE;
-                u <<= 3;
-                u |= 6;
+                nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+                nValue <<= 3;
+                nValue |= 6;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -290,24 +288,24 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(33);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(103);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)u);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    if (f >= 5)
+                    if (fOutMax >= 5)
                         ChangeVddSupply(0);
                     return;
                 }
 
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                if (f >= 5)
+                if (fOutMax >= 5)
                     ChangeVddSupply(0);
                 return;
             }
 
-            Temp = new byte[4];
+            ReadBuf = new byte[4];
             fRead = 0;
-            for (k = nMin + 1; k < nSysNum; k++)
+            for (k = nFirstIndex + 1; k < nSysNum; k++)
             {
                 if (m_listView_main.Items[k].Checked)
                 {
@@ -317,7 +315,7 @@ namespace D03
                     CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((k + 1) >> 8);
                     CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 27;
                     CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
-                    CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(nCalType);
+                    CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(nChannel);
                     if (!CGlobalVar.m_SerialComu.WriteCmd())
                     {
                         m_listView_main.Items[k].Checked = false;
@@ -327,17 +325,17 @@ namespace D03
                         Thread.Sleep(50);
                         if (CGlobalVar.m_SerialComu.ReadCmd())
                         {
-                            Temp[0] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0];
-                            Temp[1] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1];
-                            Temp[2] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2];
-                            Temp[3] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
-                            CGlobalVar.CharToDouble(out fRead, Temp);
+                            ReadBuf[0] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0];
+                            ReadBuf[1] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1];
+                            ReadBuf[2] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2];
+                            ReadBuf[3] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
+                            CGlobalVar.CharToDouble(out fRead, ReadBuf);
                             strTemp = m_listView_main.Items[k].SubItems[4].Text.Trim();
-                            tTemp = strTemp.Split(',');
-                            tTemp[8] = string.Format("{0:0.0000}", fRead);
-                            strTemp = tTemp[0] + "," + tTemp[1] + "," + tTemp[2] + "," + tTemp[3] + ","
-                                 + tTemp[4] + "," + tTemp[5] + "," + tTemp[6] + "," + tTemp[7] + "," + tTemp[8] + "," + tTemp[9] + ","
-                                 + tTemp[10] + "," + tTemp[11] + "," + tTemp[12] + "," + tTemp[13] + "," + tTemp[14] + "," + tTemp[15];
+                            strArray = strTemp.Split(',');
+                            strArray[8] = string.Format("{0:0.0000}", fRead);
+                            strTemp = strArray[0] + "," + strArray[1] + "," + strArray[2] + "," + strArray[3] + ","
+                                 + strArray[4] + "," + strArray[5] + "," + strArray[6] + "," + strArray[7] + "," + strArray[8] + "," + strArray[9] + ","
+                                 + strArray[10] + "," + strArray[11] + "," + strArray[12] + "," + strArray[13] + "," + strArray[14] + "," + strArray[15];
                             m_listView_main.Items[k].SubItems[4].Text = strTemp.Trim();
                         }
                         else
@@ -350,7 +348,7 @@ namespace D03
                 }
             }
 
-            if (f >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -366,9 +364,9 @@ namespace D03
             }
 
             Thread.Sleep(60);
-            u = CGlobalVar.RamCFG_300_W.Temp_SE;
-            u <<= 3;
-            u |= 6;
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue <<= 3;
+            nValue |= 6;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -376,7 +374,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(33);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(103);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)u);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -16,12 +16,12 @@ namespace D03
                 Application.DoEvents();
             }
             int nAdc = 0;
-            int nUDSysNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
-            string[] nstrCutDirStr = new string[16];
-            string nstrOutStr;
+            int nSysNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
+            string[] strArray = new string[16];
+            string strTemp;
             int i, j;
-            int k = nUDSysNum;
-            ushort nFreLow;
+            int k = nSysNum;
+            ushort nValue;
             ushort nChannel;
             m_progressBar_Main.Value = 0;
             if (!CGlobalVar.m_SerialComu.m_SerialMain.IsOpen)
@@ -51,7 +51,7 @@ namespace D03
                 m_Edit_OWIState_Cal.BackColor = Color.Green;
             }
     
-            for (i = 0; i < nUDSysNum; i++)
+            for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -59,7 +59,7 @@ namespace D03
                     break;
                 }
             }
-            if (k >= nUDSysNum)
+            if (k >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -69,12 +69,12 @@ namespace D03
                 MessageBox.Show("模块尚未初始化！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            nstrOutStr = "温度：" + m_strAddT4 + m_strAddTUnit + ";  压力：" + m_strAddP3 + m_strAddPUnit + "!";
-            if (MessageBox.Show(nstrOutStr, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
+            strTemp = "温度：" + m_strAddT4 + m_strAddTUnit + ";  压力：" + m_strAddP3 + m_strAddPUnit + "!";
+            if (MessageBox.Show(strTemp, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
             {
                 return;
             }
-            for (i = 0; i < nUDSysNum; i++)
+            for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -83,10 +83,10 @@ namespace D03
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(i + 1);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((i + 1) >> 8);
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x12;
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)3;
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x12;
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x22);
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x020);
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x20);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x02);
                         if (!CGlobalVar.m_SerialComu.WriteCmd())
                         {
@@ -105,26 +105,26 @@ namespace D03
                     if (j >= 4)
                     {
                         nAdc = ComputeAverageAdc();
-                        nstrOutStr = m_listView_main.Items[i].SubItems[6].Text.Trim();
-                        nstrCutDirStr = nstrOutStr.Split(',');
-                        nstrCutDirStr[14] = string.Format("{0}", nAdc);
-                        nstrOutStr = nstrCutDirStr[0] + "," +
-                            nstrCutDirStr[1] + "," +
-                            nstrCutDirStr[2] + "," +
-                            nstrCutDirStr[3] + "," +
-                            nstrCutDirStr[4] + "," +
-                            nstrCutDirStr[5] + "," +
-                            nstrCutDirStr[6] + "," +
-                            nstrCutDirStr[7] + "," +
-                            nstrCutDirStr[8] + "," +
-                            nstrCutDirStr[9] + "," +
-                            nstrCutDirStr[10] + "," +
-                            nstrCutDirStr[11] + "," +
-                            nstrCutDirStr[12] + "," +       
-                            nstrCutDirStr[13] + "," +
-                            nstrCutDirStr[14] + "," +
-                            nstrCutDirStr[15];
-                        m_listView_main.Items[i].SubItems[6].Text = nstrOutStr.Trim();           
+                        strTemp = m_listView_main.Items[i].SubItems[6].Text.Trim();
+                        strArray = strTemp.Split(',');
+                        strArray[14] = string.Format("{0}", nAdc);
+                        strTemp = strArray[0] + "," +
+                            strArray[1] + "," +
+                            strArray[2] + "," +
+                            strArray[3] + "," +
+                            strArray[4] + "," +
+                            strArray[5] + "," +
+                            strArray[6] + "," +
+                            strArray[7] + "," +
+                            strArray[8] + "," +
+                            strArray[9] + "," +
+                            strArray[10] + "," +
+                            strArray[11] + "," +
+                            strArray[12] + "," +       
+                            strArray[13] + "," +
+                            strArray[14] + "," +
+                            strArray[15];
+                        m_listView_main.Items[i].SubItems[6].Text = strTemp.Trim();           
                     }
                 }
                 Thread.Sleep(60);
@@ -133,9 +133,9 @@ namespace D03
                     m_progressBar_Main.Value += 3;
                 }
             }
-            float fTempPress = 0;
-            k = nUDSysNum;
-            for (i = 0; i < nUDSysNum; i++)
+            float fOutMax = 0;
+            k = nSysNum;
+            for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -143,7 +143,7 @@ namespace D03
                     break;
                 }
             }
-            if (k >= nUDSysNum)
+            if (k >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -157,25 +157,25 @@ namespace D03
                 nChannel = 2;
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")
                 {
-                    fTempPress = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
                 }
                 else
                 {
-                    fTempPress = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
                 }
             }
-            nstrOutStr = m_listView_main.Items[k].SubItems[3].Text.Trim();
-            nstrCutDirStr = nstrOutStr.Split(',');
-            nFreLow = Convert.ToUInt16(nstrCutDirStr[6]);
+            strTemp = m_listView_main.Items[k].SubItems[3].Text.Trim();
+            strArray = strTemp.Split(',');
+            nValue = Convert.ToUInt16(strArray[6]);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0x00;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0x00;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x11;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)4;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x11;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x30);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nFreLow);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nFreLow >> 8));
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue >> 8));
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -184,17 +184,17 @@ namespace D03
     
             m_progressBar_Main.Value = 60;
             Thread.Sleep(60);
-            nFreLow = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nFreLow <<= 3;
-            nFreLow = (ushort)(0x07 | nFreLow);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue <<= 3;
+            nValue = (ushort)(0x07 | nValue);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0x00;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0x00;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x11;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)3;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x11;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nFreLow);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -203,13 +203,13 @@ namespace D03
     
             m_progressBar_Main.Value = 70;
             Thread.Sleep(50);
-            if (fTempPress >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x15;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)1;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x15;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x01);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
@@ -237,66 +237,65 @@ namespace D03
             {
                 CGlobalVar.FrmSample.StartLook();
             }
-            DialogResult dialogRet = CGlobalVar.FrmSample.ShowDialog();
-            if (dialogRet == DialogResult.OK)
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
             {
                 m_bSamStart = false;
                 m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-                nstrOutStr = m_listView_main.Items[k].SubItems[4].Text.Trim();
-                nstrCutDirStr = nstrOutStr.Split(',');
-                nstrCutDirStr[14] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
-                nstrOutStr = nstrCutDirStr[0] + "," +
-                    nstrCutDirStr[1] + "," +
-                    nstrCutDirStr[2] + "," +
-                    nstrCutDirStr[3] + "," +
-                    nstrCutDirStr[4] + "," +
-                    nstrCutDirStr[5] + "," +
-                    nstrCutDirStr[6] + "," +
-                    nstrCutDirStr[7] + "," +
-                    nstrCutDirStr[8] + "," +
-                    nstrCutDirStr[9] + "," +
-                    nstrCutDirStr[10] + "," +
-                    nstrCutDirStr[11] + "," +
-                    nstrCutDirStr[12] + "," +
-                    nstrCutDirStr[13] + "," +
-                    nstrCutDirStr[14] + "," +
-                    nstrCutDirStr[15];
-                m_listView_main.Items[k].SubItems[4].Text = nstrOutStr.Trim();
+                strTemp = m_listView_main.Items[k].SubItems[4].Text.Trim();
+                strArray = strTemp.Split(',');
+                strArray[14] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
+                strTemp = strArray[0] + "," +
+                    strArray[1] + "," +
+                    strArray[2] + "," +
+                    strArray[3] + "," +
+                    strArray[4] + "," +
+                    strArray[5] + "," +
+                    strArray[6] + "," +
+                    strArray[7] + "," +
+                    strArray[8] + "," +
+                    strArray[9] + "," +
+                    strArray[10] + "," +
+                    strArray[11] + "," +
+                    strArray[12] + "," +
+                    strArray[13] + "," +
+                    strArray[14] + "," +
+                    strArray[15];
+                m_listView_main.Items[k].SubItems[4].Text = strTemp.Trim();
             }
             else
             {
                 m_bSamStart = false;
                 Thread.Sleep(60);
-                nFreLow = CGlobalVar.RamCFG_300_W.Temp_SE;
-                nFreLow <<= 3;
-                nFreLow = (ushort)(0x06 | nFreLow);
+                nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+                nValue <<= 3;
+                nValue = (ushort)(0x06 | nValue);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0x00;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0x00;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x11;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)3;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x11;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nFreLow);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    if (fTempPress >= 5)
+                    if (fOutMax >= 5)
                     {
                         ChangeVddSupply(0);
                     }
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                if (fTempPress >= 5)
+                if (fOutMax >= 5)
                 {
                     ChangeVddSupply(0);
                 }
                 return;
             }
-            byte[] nCharArry = new byte[4];
-            float nTemPress = 0;
-            for (i = k + 1; i < nUDSysNum; i++)
+            byte[] ReadBuf = new byte[4];
+            float fOut = 0;
+            for (i = k + 1; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked)
                 {
@@ -304,8 +303,8 @@ namespace D03
                     CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                     CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(i + 1);
                     CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((i + 1) >> 8);
-                    CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x1B;
-                    CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)1;
+                    CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x1B;
+                    CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
                     CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(nChannel);
                     if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                     {
@@ -316,31 +315,31 @@ namespace D03
                         Thread.Sleep(50);
                         if (CGlobalVar.m_SerialComu.ReadCmd())
                         {
-                            nCharArry[0] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0];
-                            nCharArry[1] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1];
-                            nCharArry[2] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2];
-                            nCharArry[3] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
-                            CGlobalVar.CharToDouble(out nTemPress, nCharArry);
-                            nstrOutStr = m_listView_main.Items[i].SubItems[4].Text.Trim();
-                            nstrCutDirStr = nstrOutStr.Split(',');
-                            nstrCutDirStr[14] = string.Format("{0:0.0000}", nTemPress);
-                            nstrOutStr = nstrCutDirStr[0] + "," +
-                                nstrCutDirStr[1] + "," +
-                                nstrCutDirStr[2] + "," +
-                                nstrCutDirStr[3] + "," +
-                                nstrCutDirStr[4] + "," +
-                                nstrCutDirStr[5] + "," +
-                                nstrCutDirStr[6] + "," +
-                                nstrCutDirStr[7] + "," +
-                                nstrCutDirStr[8] + "," +
-                                nstrCutDirStr[9] + "," +
-                                nstrCutDirStr[10] + "," +
-                                nstrCutDirStr[11] + "," +
-                                nstrCutDirStr[12] + "," +
-                                nstrCutDirStr[13] + "," +
-                                nstrCutDirStr[14] + "," +
-                                nstrCutDirStr[15];
-                            m_listView_main.Items[i].SubItems[4].Text = nstrOutStr.Trim();
+                            ReadBuf[0] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0];
+                            ReadBuf[1] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1];
+                            ReadBuf[2] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2];
+                            ReadBuf[3] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
+                            CGlobalVar.CharToDouble(out fOut, ReadBuf);
+                            strTemp = m_listView_main.Items[i].SubItems[4].Text.Trim();
+                            strArray = strTemp.Split(',');
+                            strArray[14] = string.Format("{0:0.0000}", fOut);
+                            strTemp = strArray[0] + "," +
+                                strArray[1] + "," +
+                                strArray[2] + "," +
+                                strArray[3] + "," +
+                                strArray[4] + "," +
+                                strArray[5] + "," +
+                                strArray[6] + "," +
+                                strArray[7] + "," +
+                                strArray[8] + "," +
+                                strArray[9] + "," +
+                                strArray[10] + "," +
+                                strArray[11] + "," +
+                                strArray[12] + "," +
+                                strArray[13] + "," +
+                                strArray[14] + "," +
+                                strArray[15];
+                            m_listView_main.Items[i].SubItems[4].Text = strTemp.Trim();
                         }
                         else
                         {
@@ -353,13 +352,13 @@ namespace D03
                     }
                 }
             }
-            if (fTempPress >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x15;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)1;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x15;
+                CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x00);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
@@ -368,17 +367,17 @@ namespace D03
                 }
             }
             Thread.Sleep(60);
-            nFreLow = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nFreLow <<= 3;
-            nFreLow = (ushort)(0x06 | nFreLow);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue <<= 3;
+            nValue = (ushort)(0x06 | nValue);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)0x00;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)0x00;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)0x11;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = (byte)3;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x11;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nFreLow);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
