@@ -16,15 +16,15 @@ namespace D03
             }
 
             int i, j;
-            int nloop = 0;
-            int nIndex = Convert.ToInt32(this.m_cmb_SysNum.Text.Trim());
+            int nFirstIndex = 0;
+            int nSysNum = Convert.ToInt32(this.m_cmb_SysNum.Text.Trim());
             string[] strInfo = new string[16];
             string str;
             int nAvage;
             ushort nChannel;
             ushort usValue;
 
-            float fOut = 0;
+            float fOutMax = 0;
             m_progressBar_Main.Value = 0;
             //通信状态判断
             if (CGlobalVar.m_SerialComu.m_SerialMain.IsOpen == false)
@@ -55,20 +55,20 @@ namespace D03
                 m_Edit_OWIState_Cal.Text = "OWI打开";
                 m_Edit_OWIState_Cal.BackColor = Color.Green;
             }
-            for (i = 0; i < nIndex; i++)
+            for (i = 0; i < nSysNum; i++)
             {
                 if (this.m_listView_main.Items[i].Checked == true)
                 {
-                    nloop = i;
+                    nFirstIndex = i;
                     break;
                 }
             }
-            if (i >= nIndex)
+            if (i >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (this.m_listView_main.Items[nloop].SubItems[2].Text == "")
+            if (this.m_listView_main.Items[nFirstIndex].SubItems[2].Text == "")
             {
                 MessageBox.Show("模块尚未初始化！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -81,7 +81,7 @@ namespace D03
             }
             
             //数据采集
-            for (i = 0; i < nIndex; i++)
+            for (i = 0; i < nSysNum; i++)
             {
                 if (this.m_listView_main.Items[i].Checked == true)
                 {
@@ -118,7 +118,6 @@ namespace D03
                         str = strInfo[0] + "," + strInfo[1] + "," + strInfo[2] + "," + strInfo[3] + "," + strInfo[4] + "," + strInfo[5] + "," + strInfo[6] + "," + strInfo[7] + "," + strInfo[8] + "," + strInfo[9] + "," + strInfo[10] + "," + strInfo[11] + "," + strInfo[12] + "," + strInfo[13] + "," + strInfo[14] + "," + strInfo[15];
                         this.m_listView_main.Items[i].SubItems[6].Text = str.Trim();
                     }
-                    j = 0;
                     for (j = 0; j < 4 && this.m_listView_main.Items[i].Checked; j++)
                     {
                         Thread.Sleep(60);
@@ -161,21 +160,21 @@ namespace D03
             }
 
             //取出设置值
-            fOut = 0;
-            for (i = 0; i < nIndex; i++)
+            fOutMax = 0;
+            for (i = 0; i < nSysNum; i++)
             {
                 if (this.m_listView_main.Items[i].Checked == true)
                 {
-                    nloop = i;
+                    nFirstIndex = i;
                     break;
                 }
             }
-            if (i >= nIndex)
+            if (i >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            if (this.m_listView_main.Items[nloop].SubItems[2].Text == "电流")
+            if (this.m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 nChannel = 1;
             }
@@ -184,14 +183,14 @@ namespace D03
                 nChannel = 2; 
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")
                 {
-                    fOut = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
                 }
                 else
                 {
-                    fOut = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
                 }
             }
-            str = this.m_listView_main.Items[nloop].SubItems[3].Text.Trim();
+            str = this.m_listView_main.Items[nFirstIndex].SubItems[3].Text.Trim();
             strInfo = str.Split(',');//取出上位机设置值信息
             usValue = Convert.ToUInt16(strInfo[4]);
             //上下限设置
@@ -229,7 +228,7 @@ namespace D03
                 return;
             }
             this.m_progressBar_Main.Value = 70; //进度条继续
-            if (fOut >= 5)
+            if (fOutMax >= 5)
             {
                 Thread.Sleep(50);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
@@ -245,37 +244,36 @@ namespace D03
                 }
             }
             //开启采集界面
-            CGlobalVar.FrmSample.m_nAddr = (ushort)(nloop + 1);
+            CGlobalVar.FrmSample.m_nAddr = (ushort)(nFirstIndex + 1);
 
-            if (this.m_listView_main.Items[nloop].SubItems[2].Text == "电流")
+            if (this.m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 CGlobalVar.FrmSample.m_nChannel = 1;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = this.m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nloop + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             else
             {
                 CGlobalVar.FrmSample.m_nChannel = 2;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = this.m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nloop + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             m_bSamStart = true;//开始采集
             if (this.m_bSamByHand == false)
             {
                 CGlobalVar.FrmSample.StartLook();
             }
-            DialogResult result = CGlobalVar.FrmSample.ShowDialog();
-            if (result == DialogResult.OK)
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
             {
                 this.m_bSamStart = false;
                 this.m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-                str = this.m_listView_main.Items[nloop].SubItems[4].Text.Trim();
+                str = this.m_listView_main.Items[nFirstIndex].SubItems[4].Text.Trim();
                 strInfo = str.Split(',');//取出采集信息
                 strInfo[4] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
                 str = strInfo[0] + "," + strInfo[1] + "," + strInfo[2] + "," + strInfo[3] + "," + strInfo[4] + "," + strInfo[5] + "," + strInfo[6] + "," + strInfo[7] + "," + strInfo[8] + "," + strInfo[9] + "," + strInfo[10] + "," + strInfo[11] + "," + strInfo[12] + "," + strInfo[13] + "," + strInfo[14] + "," + strInfo[15];
-                this.m_listView_main.Items[nloop].SubItems[4].Text = str.Trim();
+                this.m_listView_main.Items[nFirstIndex].SubItems[4].Text = str.Trim();
 
             }
             else
@@ -297,14 +295,14 @@ namespace D03
                 if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    if (fOut >= 5)
+                    if (fOutMax >= 5)
                     {
                         ChangeVddSupply(0);
                     }
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                if (fOut >= 5)
+                if (fOutMax >= 5)
                 {
                     ChangeVddSupply(0);   //切换Vdd1.9到3.3V
                 }
@@ -313,7 +311,7 @@ namespace D03
             Byte[] OutValue = new Byte[4];
             float fData = 0;
             //数据下发
-            for (i = (nloop + 1); i < nIndex; i++)
+            for (i = (nFirstIndex + 1); i < nSysNum; i++)
             {
                 if (this.m_listView_main.Items[i].Checked == true)
                 {
@@ -357,7 +355,7 @@ namespace D03
 
             }
 
-            if (fOut >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;

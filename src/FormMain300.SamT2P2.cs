@@ -13,9 +13,9 @@ namespace D03
         {
             while (ListeningTh == true) Application.DoEvents(); // 在进行数据监听中，则等到监听完成后，再进行后面处理，避免收发的指令对应错误 
 
-            int AddTem = 0;
+            int nAdcAverage = 0;
 
-            int nNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());   //得到模块数量
+            int nSysNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());   //得到模块数量
 
             string[] szOutItem = new string[16];
 
@@ -58,7 +58,7 @@ namespace D03
 
 
             //找到并显示第一个连接到选中模块
-            for (i = 0; i < nNum; i++)
+            for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -66,7 +66,7 @@ namespace D03
                     break;
                 }
             }
-            if (i >= nNum)
+            if (i >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -77,8 +77,8 @@ namespace D03
                 return;
             }
 
-            UInt16 nTemp, nTemp1;
-            float fTemp;
+            UInt16 nChannel, nValue;
+            float fOutMax;
             Byte[] DataArry = new byte[4];
             float fInData;
 
@@ -90,7 +90,7 @@ namespace D03
             }
 
             //取得温压Adc值
-            for (i = 0; i < nNum; i++)
+            for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -126,11 +126,11 @@ namespace D03
                     //采样正常则处理采样值
                     if (j >= 4)
                     {
-                        AddTem = ComputeAverageAdc();
+                        nAdcAverage = ComputeAverageAdc();
 
                         temp = m_listView_main.Items[i].SubItems[6].Text.Trim();
                         szOutItem = temp.Split(',');
-                        szOutItem[5] = string.Format("{0}", AddTem);
+                        szOutItem[5] = string.Format("{0}", nAdcAverage);
                         temp = szOutItem[0] + "," + szOutItem[1] + "," + szOutItem[2] + "," + szOutItem[3] + ","
                                 + szOutItem[4] + "," + szOutItem[5] + "," + szOutItem[6] + "," + szOutItem[7] + ","
                                 + szOutItem[8] + "," + szOutItem[9] + "," + szOutItem[10] + "," + szOutItem[11] + ","
@@ -145,8 +145,8 @@ namespace D03
             }//end for
 
             //找到并显示模块类型
-            fTemp = 0;
-            for (i = 0; i < nNum; i++)
+            fOutMax = 0;
+            for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -154,25 +154,25 @@ namespace D03
                     break;
                 }
             }
-            if (i >= nNum)
+            if (i >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             if (m_listView_main.Items[nSelct].SubItems[2].Text == "电流")
             {
-                nTemp = 1;
+                nChannel = 1;
             }
             else
             {
-                nTemp = 2;
+                nChannel = 2;
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")
                 {
-                    fTemp = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
                 }
                 else
                 {
-                    fTemp = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
                 }
             }
 
@@ -201,9 +201,9 @@ namespace D03
             Thread.Sleep(60);
 
             //对温度进行短路处理
-            nTemp1 = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nTemp1 = (UInt16)(nTemp1 << 3);
-            nTemp1 = (UInt16)(nTemp1 | 0x07);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue = (UInt16)(nValue << 3);
+            nValue = (UInt16)(nValue | 0x07);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;
@@ -211,7 +211,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nTemp1);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -222,7 +222,7 @@ namespace D03
             Thread.Sleep(50);
 
             //标定值>=5V时，切换供电
-            if (fTemp >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
@@ -277,9 +277,9 @@ namespace D03
                 //对温度解除短路处理
                 m_bSamStart = false;
                 Thread.Sleep(60);
-                nTemp1 = CGlobalVar.RamCFG_300_W.Temp_SE;
-                nTemp1 = (UInt16)(nTemp1 << 3);
-                nTemp1 = (UInt16)(nTemp1 | 0x06);
+                nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+                nValue = (UInt16)(nValue << 3);
+                nValue = (UInt16)(nValue | 0x06);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;
@@ -287,19 +287,19 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nTemp1);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
                 if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    if (fTemp >= 5) ChangeVddSupply(0);
+                    if (fOutMax >= 5) ChangeVddSupply(0);
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                if (fTemp >= 5) ChangeVddSupply(0);   // 根据标定的数据，判断外部供电电压
+                if (fOutMax >= 5) ChangeVddSupply(0);   // 根据标定的数据，判断外部供电电压
                 return;
             }
 
-            for (i = nSelct + 1; i < nNum; i++)
+            for (i = nSelct + 1; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -309,7 +309,7 @@ namespace D03
                     CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((i + 1) >> 8);
                     CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x1B;
                     CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
-                    CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(nTemp);
+                    CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(nChannel);
                     if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                     {
                         //紧急处理，发送出错，则清除该行
@@ -347,7 +347,7 @@ namespace D03
                 }//end if
             }//end for
 
-            if (fTemp >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
@@ -364,9 +364,9 @@ namespace D03
             Thread.Sleep(60);
 
             //对温度解除短路处理
-            nTemp1 = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nTemp1 = (UInt16)(nTemp1 << 3);
-            nTemp1 = (UInt16)(nTemp1 | 0x06);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue = (UInt16)(nValue << 3);
+            nValue = (UInt16)(nValue | 0x06);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;
@@ -374,7 +374,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nTemp1);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);

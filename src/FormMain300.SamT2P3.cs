@@ -12,11 +12,11 @@ namespace D03
             while (ListeningTh) Application.DoEvents();
             int adc = 0;
             int nSysNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
-            String[] nosFields = new String[16];
+            String[] strFields = new String[16];
             String strData;
             int i;
-            int nAddrNum=0;
-            UInt16 ramref;
+            int nFirstIndex=0;
+            UInt16 nDac;
             m_progressBar_Main.Value = 0;
             //先确认串口已经打开
             if (!CGlobalVar.m_SerialComu.m_SerialMain.IsOpen)
@@ -49,7 +49,7 @@ namespace D03
             ushort wChannel = 0;
             for (i = 0; i < nSysNum; i++)
             {
-                if (m_listView_main.Items[i].Checked) { nAddrNum = i; break; }
+                if (m_listView_main.Items[i].Checked) { nFirstIndex = i; break; }
             }
 
             if (i >= nSysNum)//没有可连接的模块
@@ -58,7 +58,7 @@ namespace D03
                 return;
             }
             //判断模块是否经过初始化
-            if (m_listView_main.Items[nAddrNum].SubItems[2].Text == "")
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "")
             {
                 MessageBox.Show("模块尚未初始化！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -94,9 +94,9 @@ namespace D03
                     if (j >= 4)
                     {
                         adc = this.ComputeAverageAdc();
-                        nosFields = m_listView_main.Items[i].SubItems[6].Text.Trim().Split(',');
-                        nosFields[6] = string.Format("{0}", adc);
-                        strData = nosFields[0] + "," + nosFields[1] + "," + nosFields[2] + "," + nosFields[3] + "," + nosFields[4] + "," + nosFields[5] + "," + nosFields[6] + "," + nosFields[7] + "," + nosFields[8] + "," + nosFields[9] + "," + nosFields[10] + "," + nosFields[11] + "," + nosFields[12] + "," + nosFields[13] + "," + nosFields[14] + "," + nosFields[15];
+                        strFields = m_listView_main.Items[i].SubItems[6].Text.Trim().Split(',');
+                        strFields[6] = string.Format("{0}", adc);
+                        strData = strFields[0] + "," + strFields[1] + "," + strFields[2] + "," + strFields[3] + "," + strFields[4] + "," + strFields[5] + "," + strFields[6] + "," + strFields[7] + "," + strFields[8] + "," + strFields[9] + "," + strFields[10] + "," + strFields[11] + "," + strFields[12] + "," + strFields[13] + "," + strFields[14] + "," + strFields[15];
                         m_listView_main.Items[i].SubItems[6].Text = strData.Trim();
                     }
                 }
@@ -107,15 +107,15 @@ namespace D03
 
             for (i = 0; i < nSysNum; i++)
             {
-                if (m_listView_main.Items[i].Checked) { nAddrNum = i; break; }
+                if (m_listView_main.Items[i].Checked) { nFirstIndex = i; break; }
             }
             if (i >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            float presRef = 0f;
-            if (m_listView_main.Items[nAddrNum].SubItems[2].Text == "电流")
+            float fOutMax = 0f;
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 wChannel = 1;
             }
@@ -124,16 +124,16 @@ namespace D03
                 wChannel = 2;
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")
                 {
-                    presRef = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
                 }
                 else
                 {
-                    presRef = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
                 }
             }
-            strData = m_listView_main.Items[nAddrNum].SubItems[3].Text.Trim();
-            nosFields = strData.Split(',');
-            ramref = Convert.ToUInt16(nosFields[6]);//下发输出到指定通道
+            strData = m_listView_main.Items[nFirstIndex].SubItems[3].Text.Trim();
+            strFields = strData.Split(',');
+            nDac = Convert.ToUInt16(strFields[6]);//下发输出到指定通道
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;
@@ -141,8 +141,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x30);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)ramref);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(ramref >> 8));
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nDac);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nDac >> 8));
 
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
@@ -154,7 +154,7 @@ namespace D03
             Thread.Sleep(60);
             wData = CGlobalVar.RamCFG_300_W.Temp_SE;
             wData = (ushort)(wData << 3);
-            wData = (ushort)(1 | 6 | wData);
+            wData = (ushort)(7 | wData);
 
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
@@ -172,7 +172,7 @@ namespace D03
             }
             m_progressBar_Main.Value = 70;
             Thread.Sleep(50);
-            if (presRef >= 5f)
+            if (fOutMax >= 5f)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
@@ -186,20 +186,20 @@ namespace D03
                     return;
                 }
             }
-            CGlobalVar.FrmSample.m_nAddr = (UInt16)(nAddrNum + 1);//设置用户通道采样实时输出
-            if (m_listView_main.Items[nAddrNum].SubItems[2].Text == "电流")
+            CGlobalVar.FrmSample.m_nAddr = (UInt16)(nFirstIndex + 1);//设置用户通道采样实时输出
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 CGlobalVar.FrmSample.m_nChannel = 1;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nAddrNum + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             else
             {
                 CGlobalVar.FrmSample.m_nChannel = 2;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nAddrNum + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             m_bSamStart = true;
             if (!m_bSamByHand) CGlobalVar.FrmSample.StartLook();
@@ -207,11 +207,11 @@ namespace D03
             {
                 m_bSamStart = false;
                 m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-                strData = m_listView_main.Items[nAddrNum].SubItems[4].Text.Trim();
-                nosFields = strData.Split(',');
-                nosFields[6] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
-                strData = nosFields[0] + "," + nosFields[1] + "," + nosFields[2] + "," + nosFields[3] + "," + nosFields[4] + "," + nosFields[5] + "," + nosFields[6] + "," + nosFields[7] + "," + nosFields[8] + "," + nosFields[9] + "," + nosFields[10] + "," + nosFields[11] + "," + nosFields[12] + "," + nosFields[13] + "," + nosFields[14] + "," + nosFields[15];
-                m_listView_main.Items[nAddrNum].SubItems[4].Text = strData.Trim();
+                strData = m_listView_main.Items[nFirstIndex].SubItems[4].Text.Trim();
+                strFields = strData.Split(',');
+                strFields[6] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
+                strData = strFields[0] + "," + strFields[1] + "," + strFields[2] + "," + strFields[3] + "," + strFields[4] + "," + strFields[5] + "," + strFields[6] + "," + strFields[7] + "," + strFields[8] + "," + strFields[9] + "," + strFields[10] + "," + strFields[11] + "," + strFields[12] + "," + strFields[13] + "," + strFields[14] + "," + strFields[15];
+                m_listView_main.Items[nFirstIndex].SubItems[4].Text = strData.Trim();
             }
             else
             {
@@ -219,7 +219,7 @@ namespace D03
                 System.Threading.Thread.Sleep(60);
                 wData = CGlobalVar.RamCFG_300_W.Temp_SE;
                 wData = (ushort)(wData << 3);
-                wData = (ushort)(0 | 6 | wData);
+                wData = (ushort)(6 | wData);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;
@@ -232,23 +232,22 @@ namespace D03
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    if (presRef >= 5f)
+                    if (fOutMax >= 5f)
                     {
                         ChangeVddSupply(0);
                     }
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                if (presRef >= 5f)
+                if (fOutMax >= 5f)
                 {
                     ChangeVddSupply(0);
                 }
                 return;
             }
-            Byte[] report = new Byte[4];
-            Byte[] reportbuf = report;
-            float userchk = 0;
-            for (i = nAddrNum + 1; i < nSysNum; i++)
+            Byte[] ReadBuf = new Byte[4];
+            float fOut = 0;
+            for (i = nFirstIndex + 1; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked)
                 {
@@ -268,14 +267,14 @@ namespace D03
                         System.Threading.Thread.Sleep(50);
                         if (CGlobalVar.m_SerialComu.ReadCmd())
                         {
-                            reportbuf[0] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
-                            reportbuf[1] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1]);
-                            reportbuf[2] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2]);
-                            reportbuf[3] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3]);
-                            CGlobalVar.CharToDouble(out userchk, report);
-                            nosFields = m_listView_main.Items[i].SubItems[4].Text.Trim().Split(',');
-                            nosFields[6] = string.Format("{0:0.0000}", userchk);
-                            strData = nosFields[0] + "," + nosFields[1] + "," + nosFields[2] + "," + nosFields[3] + "," + nosFields[4] + "," + nosFields[5] + "," + nosFields[6] + "," + nosFields[7] + "," + nosFields[8] + "," + nosFields[9] + "," + nosFields[10] + "," + nosFields[11] + "," + nosFields[12] + "," + nosFields[13] + "," + nosFields[14] + "," + nosFields[15];
+                            ReadBuf[0] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
+                            ReadBuf[1] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1]);
+                            ReadBuf[2] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2]);
+                            ReadBuf[3] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3]);
+                            CGlobalVar.CharToDouble(out fOut, ReadBuf);
+                            strFields = m_listView_main.Items[i].SubItems[4].Text.Trim().Split(',');
+                            strFields[6] = string.Format("{0:0.0000}", fOut);
+                            strData = strFields[0] + "," + strFields[1] + "," + strFields[2] + "," + strFields[3] + "," + strFields[4] + "," + strFields[5] + "," + strFields[6] + "," + strFields[7] + "," + strFields[8] + "," + strFields[9] + "," + strFields[10] + "," + strFields[11] + "," + strFields[12] + "," + strFields[13] + "," + strFields[14] + "," + strFields[15];
                             m_listView_main.Items[i].SubItems[4].Text = strData.Trim();
                         }
                         else
@@ -285,7 +284,7 @@ namespace D03
                         m_progressBar_Main.Value += 3;
                 }
             }
-            if (presRef >= 5f)
+            if (fOutMax >= 5f)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
@@ -303,7 +302,7 @@ namespace D03
 
             wData = CGlobalVar.RamCFG_300_W.Temp_SE;
             wData = (ushort)(wData << 3);
-            wData = (ushort)(0 | 6 | wData);
+            wData = (ushort)(6 | wData);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0x00;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0x00;

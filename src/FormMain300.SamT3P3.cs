@@ -16,12 +16,12 @@ namespace D03
         {
             while (ListeningTh)
                 Application.DoEvents();
-            int result = 0;
+            int nAdcAverage = 0;
             int nSysNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
             string[] strArry;
             string strLine;
             int nOuter, nInner;
-            int nAddr = nSysNum;
+            int nFirstIndex = nSysNum;
             UInt16 wData = 0;
 
             m_progressBar_Main.Value = 0;
@@ -66,17 +66,17 @@ namespace D03
             {
                 if (m_listView_main.Items[nOuter].Checked == true)
                 {
-                    nAddr = nOuter;
+                    nFirstIndex = nOuter;
                     break;
                 }
             }
-            if (nAddr >= nSysNum)
+            if (nFirstIndex >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误",
                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            else if (m_listView_main.Items[nAddr].SubItems[2].Text == "")
+            else if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "")
             {
                 MessageBox.Show("模块尚未初始化！", "提示",
                 MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -101,10 +101,10 @@ namespace D03
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (Byte)((nOuter + 1) >> 8);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x12;
                         CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x22);
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x20);
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x22);
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x20);
 
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x02);
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x02);
 
                         if (!CGlobalVar.m_SerialComu.WriteCmd())
                         {
@@ -119,19 +119,19 @@ namespace D03
                             m_listView_main.Items[nOuter].Checked = false;
                             break;
                         }
-                        AdcDataArry[(int)nInner] = (short)(((Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1] << 8) + (Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
+                        AdcDataArry[nInner] = (short)(((Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1] << 8) + (Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
                         Thread.Sleep(60);
                     }
 
                     //用收到的到的4个AD算出结果存入修正值
                     if (nInner >= 4)
                     {
-                        result = ComputeAverageAdc();
+                        nAdcAverage = ComputeAverageAdc();
 
 
                         strLine = m_listView_main.Items[nOuter].SubItems[6].Text.Trim();
                         strArry = strLine.Split(new Char[] { ',' });
-                        strArry[10] = String.Format("{0}", result);
+                        strArry[10] = String.Format("{0}", nAdcAverage);
                         strLine = strArry[0] + "," + strArry[1] + "," + strArry[2] + ","
                         + strArry[3] + "," + strArry[4] + "," + strArry[5] + "," + strArry[6] + ","
                         + strArry[7] + "," + strArry[8] + "," + strArry[9] + "," + strArry[10] + ","
@@ -147,25 +147,25 @@ namespace D03
             }
             /////////菜单弹出，电压模式(20150329)  end/////////
 
-            float result2 = 0;
+            float fOutMax = 0;
             UInt16 wMode = 0;
             //Get Mode
-            nAddr = nSysNum;
+            nFirstIndex = nSysNum;
             for (nOuter = 0; nOuter < nSysNum; ++nOuter)
             {
                 if (m_listView_main.Items[nOuter].Checked == true)
                 {
-                    nAddr = nOuter;
+                    nFirstIndex = nOuter;
                     break;
                 }
             }
-            if (nAddr >= nSysNum)
+            if (nFirstIndex >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误",
                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            else if (m_listView_main.Items[nAddr].SubItems[2].Text == "电流")
+            else if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 wMode = 1;
             }
@@ -173,13 +173,13 @@ namespace D03
             {
                 wMode = 2;
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")
-                    result2 = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
                 else
-                    result2 = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
             }
 
             /////////菜单弹出，电压模式(20150329)  start/////////
-            strLine = m_listView_main.Items[nAddr].SubItems[3].Text.Trim();
+            strLine = m_listView_main.Items[nFirstIndex].SubItems[3].Text.Trim();
             strArry = strLine.Split(new Char[] { ',' });
             wData = Convert.ToUInt16(strArry[6]);
             //Init Dac
@@ -188,8 +188,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x11;
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x21);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x30);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x30);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)wData);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)(wData >> 8));
             if (!CGlobalVar.m_SerialComu.WriteCmd())
@@ -208,8 +208,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x11;
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x21);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x67);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)wData);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
@@ -219,14 +219,14 @@ namespace D03
             }
             m_progressBar_Main.Value = 70;
             Thread.Sleep(50);
-            if(result2 >= 5f )
+            if(fOutMax >= 5f )
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x15;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x01);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x01);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -236,33 +236,32 @@ namespace D03
 
             //update Value
             // 采样取值界面
-            CGlobalVar.FrmSample.m_nAddr = (ushort)(nAddr + 1);
-            if (m_listView_main.Items[nAddr].SubItems[2].Text == "电流")
+            CGlobalVar.FrmSample.m_nAddr = (ushort)(nFirstIndex + 1);
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 CGlobalVar.FrmSample.m_nChannel = 1;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nAddr + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             else
             {
                 CGlobalVar.FrmSample.m_nChannel = 2;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nAddr + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             m_bSamStart = true;
             if (!m_bSamByHand)
             {
                 CGlobalVar.FrmSample.StartLook();
             }
-            DialogResult dlgResult = CGlobalVar.FrmSample.ShowDialog();
 
-            if (dlgResult == DialogResult.OK)
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
             {
                 m_bSamStart = false;
                 m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-                strLine = m_listView_main.Items[nAddr].SubItems[4].Text.Trim();
+                strLine = m_listView_main.Items[nFirstIndex].SubItems[4].Text.Trim();
                 strArry = strLine.Split(new Char[] { ',' });
                 strArry[10] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
                 strLine = strArry[0] + "," + strArry[1] + "," + strArry[2] + ","
@@ -270,7 +269,7 @@ namespace D03
                 + strArry[7] + "," + strArry[8] + "," + strArry[9] + "," + strArry[10] + ","
                 + strArry[11] + "," + strArry[12] + "," + strArry[13] + "," + strArry[14] + ","
                 + strArry[15];
-                m_listView_main.Items[nAddr].SubItems[4].Text = strLine.Trim();
+                m_listView_main.Items[nFirstIndex].SubItems[4].Text = strLine.Trim();
             }
             else
             {
@@ -284,14 +283,14 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x11;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x21);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x67);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)wData);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    if (result2 >= 5f)
+                    if (fOutMax >= 5f)
                     {
                         ChangeVddSupply(0);
                     }
@@ -300,7 +299,7 @@ namespace D03
                 MessageBox.Show("采样取消！", "提示",
                 MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                if (result2 >= 5f)
+                if (fOutMax >= 5f)
                 {
                     ChangeVddSupply(0);
                 }
@@ -310,9 +309,9 @@ namespace D03
             /////////菜单弹出，电压模式(20150329)  start/////////
 
             byte[] byteArray = new byte[4];
-            float fAdValue = 0;
+            float fOut = 0;
             //Get Value
-            for (nOuter = nAddr + 1; nOuter < nSysNum; ++nOuter)
+            for (nOuter = nFirstIndex + 1; nOuter < nSysNum; ++nOuter)
             {
                 if (m_listView_main.Items[nOuter].Checked == true)
                 {
@@ -340,10 +339,10 @@ namespace D03
                             byteArray[3] = (Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
 
                             //这里表头的代码与表内的代码不一样,注意在哪儿和这儿修改一致
-                            CGlobalVar.CharToDouble(out fAdValue, byteArray);
+                            CGlobalVar.CharToDouble(out fOut, byteArray);
                             strLine = m_listView_main.Items[nOuter].SubItems[4].Text.Trim();
                             strArry = strLine.Split(new Char[] { ',' });
-                            strArry[10] = String.Format("{0:0.0000}", fAdValue);
+                            strArry[10] = String.Format("{0:0.0000}", fOut);
                             strLine = strArry[0] + "," + strArry[1] + "," + strArry[2] + ","
                             + strArry[3] + "," + strArry[4] + "," + strArry[5] + "," + strArry[6] + ","
                             + strArry[7] + "," + strArry[8] + "," + strArry[9] + "," + strArry[10] + ","
@@ -362,7 +361,7 @@ namespace D03
             }
             /////////菜单弹出，电压模式(20150329)  end/////////
 
-            if(result2 >= 5f )
+            if(fOutMax >= 5f )
             {
                 //模式继电器
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
@@ -370,7 +369,7 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x15;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x00);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x00);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -387,8 +386,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x11;
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x21);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)0x67);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)wData);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {

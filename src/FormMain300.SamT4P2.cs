@@ -25,10 +25,10 @@ namespace D03
                 Application.DoEvents();
             }
             int nAdcAverage = 0;
-            int nNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
+            int nSysNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
             string[] strTemp = new string[16];
 
-            int i, j, c_Num = nNum;
+            int i, j, nFirstIndex = nSysNum;
             ushort nData = 0;
             m_progressBar_Main.Value = 0;
             if (!CGlobalVar.m_SerialComu.m_SerialMain.IsOpen)
@@ -54,20 +54,20 @@ namespace D03
                     m_Edit_OWIState_Cal.Text = "OWI打开"; m_Edit_OWIState_Cal.BackColor = Color.Green;
                 }
             }
-            for (i = 0; i < nNum; i++)
+            for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
-                    c_Num = i;
+                    nFirstIndex = i;
                     break;
                 }
             }
-            if (c_Num >= nNum)
+            if (nFirstIndex >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }
-            if (m_listView_main.Items[c_Num].SubItems[2].Text == "")
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "")
             {
                 MessageBox.Show("模块尚未初始化！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 return;
@@ -75,7 +75,7 @@ namespace D03
             if (MessageBox.Show("温度：" + m_strAddT4+ m_strAddTUnit + ";  压力：" + m_strAddP2 + m_strAddPUnit +"!", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Information) == DialogResult.Cancel)
                 return;
 
-            for (i = 0; i < nNum; i++)
+            for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -123,23 +123,23 @@ namespace D03
                 if(m_progressBar_Main.Value< 50)
                     m_progressBar_Main.Value = m_progressBar_Main.Value+3;
             }
-            float fVddValue = 0;
-            c_Num = nNum;
-            for (i = 0; i < nNum; i++)
+            float fOutMax = 0;
+            nFirstIndex = nSysNum;
+            for (i = 0; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
-                    c_Num = i;
+                    nFirstIndex = i;
                     break;
                 }
             }
-            if (c_Num >= nNum)
+            if (nFirstIndex >= nSysNum)
             {
                 MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return;
             }
             ushort wChannel;
-            if (m_listView_main.Items[c_Num].SubItems[2].Text == "电流")
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 wChannel = 1;
             }
@@ -147,13 +147,13 @@ namespace D03
             {
                 wChannel = 2;
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text=="4P-1T")
-                    fVddValue = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
                 else
-                    fVddValue = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
                 
             }
             // 写入校准增益
-            strTemp = m_listView_main.Items[c_Num].SubItems[3].Text.Trim().Split(',');
+            strTemp = m_listView_main.Items[nFirstIndex].SubItems[3].Text.Trim().Split(',');
             nData = Convert.ToUInt16(strTemp[5]);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -162,8 +162,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x30);          // 校准增益
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nData);   // Srr1
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nData >> 8));// Srr1
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nData);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nData >> 8));
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
@@ -183,7 +183,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);          // 配置锁存器
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nData);   // Srr1
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nData);
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
@@ -191,7 +191,7 @@ namespace D03
             }
             m_progressBar_Main.Value = 70;
             System.Threading.Thread.Sleep(50);
-            if (fVddValue >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -205,30 +205,29 @@ namespace D03
                     return;
                 }
             }
-            CGlobalVar.FrmSample.m_nAddr = (ushort)(c_Num+1);
-            if (m_listView_main.Items[c_Num].SubItems[2].Text == "电流")
+            CGlobalVar.FrmSample.m_nAddr = (ushort)(nFirstIndex+1);
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 CGlobalVar.FrmSample.m_nChannel = 1;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", c_Num+1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstIndex+1);
             }
             else
             {
                 CGlobalVar.FrmSample.m_nChannel = 2;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", c_Num + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             m_bSamStart = true;
             if (m_bSamByHand == false)
                 CGlobalVar.FrmSample.StartLook();
-            DialogResult result = CGlobalVar.FrmSample.ShowDialog();
-            if (result == DialogResult.OK)
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
             {
                 m_bSamStart = false;
                 m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-                string outtemp = m_listView_main.Items[c_Num].SubItems[4].Text.Trim();
+                string outtemp = m_listView_main.Items[nFirstIndex].SubItems[4].Text.Trim();
                 strTemp = outtemp.Split(',');
                 strTemp[13] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
                 outtemp = strTemp[0] + "," + strTemp[1] + "," +
@@ -237,7 +236,7 @@ namespace D03
                     strTemp[8] + "," + strTemp[9] + "," + strTemp[10] + "," +
                     strTemp[11] + "," + strTemp[12] + "," + strTemp[13] + "," +
                     strTemp[14] + "," + strTemp[15];
-                m_listView_main.Items[c_Num].SubItems[4].Text = outtemp.Trim();
+                m_listView_main.Items[nFirstIndex].SubItems[4].Text = outtemp.Trim();
             }
             else
             {
@@ -253,18 +252,18 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);          // 配置锁存器
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nData);   // Srr1
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nData);
                 if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-                    if (fVddValue >= 5)
+                    if (fOutMax >= 5)
                     {
                         ChangeVddSupply(0);
                     }
                     return;
                 }
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
-                if (fVddValue >= 5)
+                if (fOutMax >= 5)
                 {
                     ChangeVddSupply(0);
                 }
@@ -273,7 +272,7 @@ namespace D03
 
             Byte[] by = new Byte[4];
             float fU;
-            for (i = c_Num+1; i < nNum; i++)
+            for (i = nFirstIndex+1; i < nSysNum; i++)
             {
                 if (m_listView_main.Items[i].Checked == true)
                 {
@@ -319,7 +318,7 @@ namespace D03
                         m_progressBar_Main.Value = m_progressBar_Main.Value + 3;
                 }
             }
-            if (fVddValue >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -345,7 +344,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);          // 配置锁存器
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nData);   // Srr1
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nData);
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
