@@ -15,14 +15,12 @@ namespace D03
             string[] cTempArry=new string[16];
             int i;
             int j;
-            int nConnCount=0;
             int nSelect = 0;
             int nSysCount = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
             string cTemp;
             ushort nChannel = 0;
-            int nADO = 0;
+            int nValue = 0;
             float fOutMax=0;
-            DialogResult ret;
             m_progressBar_Main.Value = 0;
 
             //***判断串口是否打开***********************************************
@@ -111,16 +109,16 @@ namespace D03
                             m_listView_main.Items[i].Checked = false;
                             break;
                         }
-                        AdcDataArry[j] = (short)(((byte)((Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1])) << 8)
-                                     + (byte)((Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
+                        AdcDataArry[j] = (short)(((byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1] << 8)
+                                     + (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
                         Thread.Sleep(60);
                     }
                     if (j >= 4)
                     {
-                        nADO = ComputeAverageAdc();
+                        nValue = ComputeAverageAdc();
                         cTemp = m_listView_main.Items[i].SubItems[6].Text.Trim();
                         cTempArry = cTemp.Split(',');
-                        cTempArry[2] = String.Format("{0}", nADO);
+                        cTempArry[2] = String.Format("{0}", nValue);
                         cTemp = cTempArry[0] + "," + cTempArry[1] + "," + cTempArry[2] + "," +
                                 cTempArry[3] + "," + cTempArry[4] + "," + cTempArry[5] + "," +
                                 cTempArry[6] + "," + cTempArry[7] + "," + cTempArry[8] + "," +
@@ -170,7 +168,7 @@ namespace D03
 
             cTemp = m_listView_main.Items[nSelect].SubItems[3].Text.Trim();
             cTempArry = cTemp.Split(',');
-            nADO = Convert.ToUInt16(cTempArry[6]);
+            nValue = Convert.ToUInt16(cTempArry[6]);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -178,8 +176,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x30);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)nADO);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)(nADO >> 8));
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)nValue);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)(nValue >> 8));
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -187,9 +185,9 @@ namespace D03
             }
             m_progressBar_Main.Value = 60;
             Thread.Sleep(60);
-            nADO = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nADO <<= 3;
-            nADO = (ushort)(7 | nADO);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue <<= 3;
+            nValue = (ushort)(7 | nValue);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -197,7 +195,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)nADO);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)nValue);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -240,8 +238,7 @@ namespace D03
             }
             m_bSamStart = true;
             if (!m_bSamByHand) CGlobalVar.FrmSample.StartLook();
-            ret = CGlobalVar.FrmSample.ShowDialog();
-            if (ret == DialogResult.OK)
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
             {
                 m_bSamStart = false;
                 m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
@@ -261,9 +258,9 @@ namespace D03
             {
                 m_bSamStart = false;
                 Thread.Sleep(60);
-                nADO = CGlobalVar.RamCFG_300_W.Temp_SE;
-                nADO <<= 3;
-                nADO = (ushort)(6 | nADO);
+                nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+                nValue <<= 3;
+                nValue = (ushort)(6 | nValue);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -271,7 +268,7 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)nADO);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)nValue);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -289,7 +286,7 @@ namespace D03
                 return;
             }
 
-            byte[] LookBack = { 0, 0, 0, 0 };
+            byte[] ReadBuf = { 0, 0, 0, 0 };
             Single fSam;
             for (i = nSelect + 1; i < nSysCount; i++)
             {
@@ -311,11 +308,11 @@ namespace D03
                         Thread.Sleep(50);
                         if (CGlobalVar.m_SerialComu.ReadCmd())
                         {
-                            LookBack[0] = (byte)((Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
-                            LookBack[1] = (byte)((Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1]);
-                            LookBack[2] = (byte)((Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2]);
-                            LookBack[3] = (byte)((Byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3]);
-                            CGlobalVar.CharToDouble(out fSam, LookBack);
+                            ReadBuf[0] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0];
+                            ReadBuf[1] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1];
+                            ReadBuf[2] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2];
+                            ReadBuf[3] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
+                            CGlobalVar.CharToDouble(out fSam, ReadBuf);
                             cTemp = m_listView_main.Items[i].SubItems[4].Text.Trim();
                             cTempArry = cTemp.Split(',');
                             cTempArry[2] = String.Format("{0:0.0000}", fSam);
@@ -354,9 +351,9 @@ namespace D03
             }
 
             Thread.Sleep(60);
-            nADO = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nADO <<= 3;
-            nADO = (ushort)(6 | nADO);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue <<= 3;
+            nValue = (ushort)(6 | nValue);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -364,7 +361,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)nADO);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((Byte)nValue);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);

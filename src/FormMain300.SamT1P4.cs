@@ -187,7 +187,7 @@ namespace D03
             {
                 ','
             });
-            ushort ledControl = Convert.ToUInt16(fields[7]);
+            ushort nDac = Convert.ToUInt16(fields[7]);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -195,8 +195,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(33);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(48);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)ledControl);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(ledControl >> 8));
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nDac);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nDac >> 8));
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -256,8 +256,7 @@ namespace D03
             {
                 CGlobalVar.FrmSample.StartLook();
             }
-            DialogResult dialogResult = CGlobalVar.FrmSample.ShowDialog();
-            if (dialogResult == DialogResult.OK)
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
             {
                 this.m_bSamStart = false;
                 this.m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;

@@ -15,7 +15,7 @@ namespace D03
             }
             int moduleIndex = 0;
             int moduleCount = Convert.ToInt32(this.m_cmb_SysNum.Text.Trim());
-            string[] fields = new string[0x10];
+            string[] fields = new string[16];
             this.m_progressBar_Main.Value = 0;
             if (!CGlobalVar.m_SerialComu.m_SerialMain.IsOpen)
             {
@@ -102,8 +102,7 @@ namespace D03
                             {
                                 int average = this.ComputeAverageAdc();
                                 text = this.m_listView_main.Items[moduleIndex].SubItems[6].Text.Trim();
-                                char[] separator = new char[] { ',' };
-                                fields = text.Split(separator);
+                                fields = text.Split(',');
                                 fields[9] = string.Format("{0}", average);
                                 text = fields[0] + "," + fields[1] + "," + fields[2] + "," + fields[3] + "," + fields[4] + "," + fields[5] + "," + fields[6] + "," + fields[7] + "," + fields[8] + "," + fields[9] + "," + fields[10] + "," + fields[11] + "," + fields[12] + "," + fields[13] + "," + fields[14] + "," + fields[15];
                                 this.m_listView_main.Items[moduleIndex].SubItems[6].Text = text.Trim();
@@ -145,8 +144,7 @@ namespace D03
                             }
                         }
                         text = this.m_listView_main.Items[moduleIndex].SubItems[3].Text.Trim();
-                        char[] configSeparator = new char[] { ',' };
-                        fields = text.Split(configSeparator);
+                        fields = text.Split(',');
                         ushort configValue = Convert.ToUInt16(fields[5]);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -218,15 +216,13 @@ namespace D03
                                 {
                                     CGlobalVar.FrmSample.StartLook();
                                 }
-                                DialogResult result = CGlobalVar.FrmSample.ShowDialog();
                                 string[] parts;
-                                if (result == DialogResult.OK)
+                                if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
                                 {
                                     this.m_bSamStart = false;
                                     this.m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
                                     text = this.m_listView_main.Items[moduleIndex].SubItems[4].Text.Trim();
-                                    char[] outputSeparator = new char[] { ',' };
-                                    fields = text.Split(outputSeparator);
+                                    fields = text.Split(',');
                                     fields[9] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
                                     parts = new string[] { fields[0], ",", fields[1], ",", fields[2], ",", fields[3], ",", fields[4], ",", fields[5], ",", fields[6], ",", fields[7],
                     ",", fields[8], ",", fields[9], ",", fields[10], ",", fields[11], ",", fields[12], ",", fields[13],
@@ -294,8 +290,7 @@ namespace D03
                                                 rawBytes[3] = (byte) CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
                                                 CGlobalVar.CharToDouble(out sampleValue, rawBytes);
                                                 text = this.m_listView_main.Items[moduleIndex].SubItems[4].Text.Trim();
-                                                char[] valueSeparator = new char[] { ',' };
-                                                fields = text.Split(valueSeparator);
+                                                fields = text.Split(',');
                                                 fields[9] = string.Format("{0:0.0000}", sampleValue);
                                                 parts = new string[] { fields[0], ",", fields[1], ",", fields[2], ",", fields[3], ",", fields[4], ",", fields[5], ",", fields[6], ",", fields[7],
                             ",", fields[8], ",", fields[9], ",", fields[10], ",", fields[11], ",", fields[12], ",", fields[13],
@@ -309,7 +304,7 @@ namespace D03
                                                 this.m_listView_main.Items[moduleIndex].Checked = false;
                                             }
                                         }
-                                        if (this.m_progressBar_Main.Value < 0x61)
+                                        if (this.m_progressBar_Main.Value < 97)
                                         {
                                             this.m_progressBar_Main.Value += 3;
                                         }

@@ -33,9 +33,9 @@ namespace D03
             int i;
             int j;
             int nIndex = 0;
-            ushort nAdcBuf = 0;
+            ushort nValue = 0;
             ushort nOutSource;
-            float fTempInAd;
+            float fOutMax;
 
             /* 采样前先判断相关条件是否达到要求*/
             //开始校准时把进度条复位操作
@@ -161,7 +161,7 @@ namespace D03
             }
 
             /* 采集3个不同压力值下的电流*/
-            fTempInAd = 0.0f;
+            fOutMax = 0.0f;
             for (i = 0; i < nModuleNum; i++)     //从1号模块开始采数直到选中的模块
             {
                 if (m_listView_main.Items[i].Checked)    //选中的模块才采数
@@ -185,11 +185,11 @@ namespace D03
                 nOutSource = 2;
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")    //4点校准
                 {
-                    fTempInAd = Convert.ToSingle(m_Edit_OutMax.Text.Trim());      //采样的字符串文本转换为数值
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());      //采样的字符串文本转换为数值
                 }
                 else                                    /*3点校准*/
                 {
-                    fTempInAd = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
                 }
             }
 
@@ -198,7 +198,7 @@ namespace D03
             //为运放输入用于远端采样
             strCalInfo = m_listView_main.Items[nIndex].SubItems[3].Text.Trim();
             strArray = strCalInfo.Split(',');
-            nAdcBuf = Convert.ToUInt16(strArray[7]);
+            nValue = Convert.ToUInt16(strArray[7]);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -206,8 +206,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x30);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nAdcBuf);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nAdcBuf >> 8));
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue >> 8));
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK,
@@ -217,9 +217,9 @@ namespace D03
             m_progressBar_Main.Value = 60;                  //设置ADC输入源为运放输入结束后进度条增加10
             //采样前要初始化模块测量模式中ADCBUF输出源的温度ADC SE0，命令为：21 67 XX
             Thread.Sleep(60);
-            nAdcBuf = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nAdcBuf = (ushort)(nAdcBuf << 3);
-            nAdcBuf = (ushort)(0x07 | nAdcBuf);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue = (ushort)(nValue << 3);
+            nValue = (ushort)(0x07 | nValue);
 
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -228,7 +228,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nAdcBuf);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK,
@@ -239,7 +239,7 @@ namespace D03
             Thread.Sleep(50);
 
             /* 电源切换到压力源为600mbar以上时，默认Vdd切换到外部电源5V*/
-            if (fTempInAd >= 5.0f)         //源为600MBar以上时电源为5V
+            if (fOutMax >= 5.0f)         //源为600MBar以上时电源为5V
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -280,8 +280,7 @@ namespace D03
             {
                 CGlobalVar.FrmSample.StartLook();
             }
-            DialogResult result = CGlobalVar.FrmSample.ShowDialog();
-            if (result == DialogResult.OK)            //确定按钮表示采样成功
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)            //确定按钮表示采样成功
             {
                 m_bSamStart = false;
                 m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
@@ -301,9 +300,9 @@ namespace D03
                 m_bSamStart = false;
                 //采样停止后要初始化模块测量模式中ADC输入源设置为SE，命令为：21 67 X6
                 Thread.Sleep(60);
-                nAdcBuf = CGlobalVar.RamCFG_300_W.Temp_SE;
-                nAdcBuf = (ushort)(nAdcBuf << 3);
-                nAdcBuf = (ushort)(0x06 | nAdcBuf);
+                nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+                nValue = (ushort)(nValue << 3);
+                nValue = (ushort)(0x06 | nValue);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -311,12 +310,12 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nAdcBuf);
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK,
                             MessageBoxIcon.Error);
-                    if (fTempInAd >= 5.0f)
+                    if (fOutMax >= 5.0f)
                     {
                         ChangeVddSupply(0);
                     }
@@ -325,7 +324,7 @@ namespace D03
                 MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK,
                 MessageBoxIcon.Information);           //开始采样按钮按下后才提示
 
-                if (fTempInAd >= 5.0f)         //源为600MBar以上时电源为5V
+                if (fOutMax >= 5.0f)         //源为600MBar以上时电源为5V
                 {
                     ChangeVddSupply(0);
                 }
@@ -334,7 +333,7 @@ namespace D03
 
             /* 采集3.4个压力值下的ADC值*/
             byte[] btArray = new byte[4];
-            float dAdcValue = 0.0f;
+            float fOut = 0.0f;
             for (i = nIndex + 1; i < nModuleNum; i++)     //选中的模块从采样开始的模块依次循环直到最大模块数目
             {
                 if (m_listView_main.Items[i].Checked)    //选中的模块才采数
@@ -361,12 +360,12 @@ namespace D03
                             btArray[1] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1];
                             btArray[2] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2];
                             btArray[3] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
-                            CGlobalVar.CharToDouble(out dAdcValue, btArray);       //字节数组转换为单精度float
+                            CGlobalVar.CharToDouble(out fOut, btArray);       //字节数组转换为单精度float
 
                             //获取配置信息界面中采样电流的具体值并且写入配置信息显示控件
                             strCalInfo = m_listView_main.Items[i].SubItems[4].Text.Trim();
                             strArray = strCalInfo.Split(',');
-                            strArray[11] = string.Format("{0:0.0000}", dAdcValue);
+                            strArray[11] = string.Format("{0:0.0000}", fOut);
                             strCalInfo = strArray[0] + "," + strArray[1] + "," + strArray[2] + "," + strArray[3] + "," +
                             strArray[4] + "," + strArray[5] + "," + strArray[6] + "," + strArray[7] + "," + strArray[8] +
                             "," + strArray[9] + "," + strArray[10] + "," + strArray[11] + "," + strArray[12] + "," +
@@ -386,7 +385,7 @@ namespace D03
                 }
             }
 
-            if (fTempInAd >= 5.0f)         //源为600MBar以上时电源需要是5V
+            if (fOutMax >= 5.0f)         //源为600MBar以上时电源需要是5V
             {
                 //恢复默认的Vdd供电电源为3.3V内部供电
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
@@ -406,9 +405,9 @@ namespace D03
 
             //采样结束后要初始化模块测量模式中ADC输入源设置为SE，命令为：21 67 X6
             Thread.Sleep(60);
-            nAdcBuf = CGlobalVar.RamCFG_300_W.Temp_SE;
-            nAdcBuf = (ushort)(nAdcBuf << 3);
-            nAdcBuf = (ushort)(0x06 | nAdcBuf);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue = (ushort)(nValue << 3);
+            nValue = (ushort)(0x06 | nValue);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -416,7 +415,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nAdcBuf);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK,
@@ -427,7 +426,7 @@ namespace D03
             //采样完成，标记并更新按钮显示
             m_progressBar_Main.Value = 100;
             m_bT3P4_Down = true;
-            m_button_SamT3P4.BackgroundImage = (Image)D03.Properties.Resources.sambuttongreen;
+            m_button_SamT3P4.BackgroundImage = D03.Properties.Resources.sambuttongreen;
         }
     }
 }

@@ -12,13 +12,13 @@ namespace D03
 			{
 				Application.DoEvents();
 			}
-			int nADC_Data_Temp = 0;
+			int nAdcAverage = 0;
 			Int32 SysNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
 			string[] strDataInfo = new string[16];
 			string strTemp;
 			int i, j;
-			int m_nFirstItem = 0;
-			UInt16 temp_16 = 0;
+			int nFirstItem = 0;
+			UInt16 nValue = 0;
 			m_progressBar_Main.Value = 0;
 			if (CGlobalVar.m_SerialComu.m_SerialMain.IsOpen == false)
 			{
@@ -50,7 +50,7 @@ namespace D03
 			{
 				if (m_listView_main.Items[i].Checked == true)
 				{
-					m_nFirstItem = i;
+					nFirstItem = i;
 					break;
 				}
 			}
@@ -59,13 +59,13 @@ namespace D03
 				MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			if (m_listView_main.Items[m_nFirstItem].SubItems[2].Text == "")
+			if (m_listView_main.Items[nFirstItem].SubItems[2].Text == "")
 			{
 				MessageBox.Show("模块尚未初始化！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
 			ushort nFstModeChannel;
-			float voltage_temp = 0;
+			float fOutMax = 0;
 			strTemp = "温度：" + this.m_strAddT4 + this.m_strAddTUnit + ";  压力：" + this.m_strAddP1 + this.m_strAddPUnit + "!";
 			if (MessageBox.Show(strTemp, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.Cancel)
 			{
@@ -102,10 +102,10 @@ namespace D03
 					}
 					if (j >= 4)
 					{
-						nADC_Data_Temp = this.ComputeAverageAdc();
+						nAdcAverage = this.ComputeAverageAdc();
 						strTemp = m_listView_main.Items[i].SubItems[6].Text.Trim();
 						strDataInfo = strTemp.Split(',');
-						strDataInfo[12] = string.Format("{0}", nADC_Data_Temp);
+						strDataInfo[12] = string.Format("{0}", nAdcAverage);
 						strTemp = strDataInfo[0] + "," + strDataInfo[1] + "," + strDataInfo[2] + "," + strDataInfo[3] + "," +
 												  strDataInfo[4] + "," + strDataInfo[5] + "," + strDataInfo[6] + "," + strDataInfo[7] + "," +
 												  strDataInfo[8] + "," + strDataInfo[9] + "," + strDataInfo[10] + "," + strDataInfo[11] + "," +
@@ -141,10 +141,10 @@ namespace D03
 					}
 					if (j >= 4)
 					{
-						nADC_Data_Temp = this.ComputeAverageAdc();
+						nAdcAverage = this.ComputeAverageAdc();
 						strTemp = m_listView_main.Items[i].SubItems[7].Text.Trim();
 						strDataInfo = strTemp.Split(',');
-						strDataInfo[3] = string.Format("{0}", nADC_Data_Temp);
+						strDataInfo[3] = string.Format("{0}", nAdcAverage);
 						strTemp = strDataInfo[0] + "," + strDataInfo[1] + "," + strDataInfo[2] + "," + strDataInfo[3];
 						m_listView_main.Items[i].SubItems[7].Text = strTemp.Trim();
 					}
@@ -156,12 +156,12 @@ namespace D03
 				}
 			}
 
-			voltage_temp = 0;
+			fOutMax = 0;
 			for (i = 0; i < SysNum; i++)
 			{
 				if (m_listView_main.Items[i].Checked == true)
 				{
-					m_nFirstItem = i;
+					nFirstItem = i;
 					break;
 				}
 			}
@@ -170,7 +170,7 @@ namespace D03
 				MessageBox.Show("未发现连接模块！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			if (m_listView_main.Items[m_nFirstItem].SubItems[2].Text == "电流")
+			if (m_listView_main.Items[nFirstItem].SubItems[2].Text == "电流")
 			{
 				nFstModeChannel = 1;
 			}
@@ -179,16 +179,16 @@ namespace D03
 				nFstModeChannel = 2;
 				if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")
 				{
-					voltage_temp = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+					fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
 				}
 				else
 				{
-					voltage_temp = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+					fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
 				}
 			}
-			strTemp = m_listView_main.Items[m_nFirstItem].SubItems[3].Text.Trim();
+			strTemp = m_listView_main.Items[nFirstItem].SubItems[3].Text.Trim();
 			strDataInfo = strTemp.Split(',');
-			temp_16 = Convert.ToUInt16(strDataInfo[4]);
+			nValue = Convert.ToUInt16(strDataInfo[4]);
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
 			CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
 			CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -196,8 +196,8 @@ namespace D03
 			CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);     // 固定寄存器地址 
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x30);     // 固定寄存器地址 
-			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)temp_16);                    // LSB; 
-			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(temp_16 >> 8));             // MSB; 
+			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);                    // LSB; 
+			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue >> 8));             // MSB; 
 			if (CGlobalVar.m_SerialComu.WriteCmd() == false)
 			{
 				MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -205,9 +205,9 @@ namespace D03
 			}
 			m_progressBar_Main.Value = 60;
 			Thread.Sleep(60);
-			temp_16 = CGlobalVar.RamCFG_300_W.Temp_SE;
-			temp_16 <<= 3;
-			temp_16 |= 7;
+			nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+			nValue <<= 3;
+			nValue |= 7;
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
 			CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
 			CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -215,7 +215,7 @@ namespace D03
 			CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);     // 固定寄存器地址 
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);     // 固定寄存器地址 
-			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)temp_16);                    // LSB; 
+			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);                    // LSB; 
 			if (CGlobalVar.m_SerialComu.WriteCmd() == false)
 			{
 				MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -224,7 +224,7 @@ namespace D03
 			m_progressBar_Main.Value = 70;
 			Thread.Sleep(50);
 
-			if (voltage_temp >= 5)
+			if (fOutMax >= 5)
 			{
 				CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
 				CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -238,45 +238,44 @@ namespace D03
 					return;
 				}
 			}
-			CGlobalVar.FrmSample.m_nAddr = (UInt16)(m_nFirstItem + 1);
-			if (m_listView_main.Items[m_nFirstItem].SubItems[2].Text == "电流")
+			CGlobalVar.FrmSample.m_nAddr = (UInt16)(nFirstItem + 1);
+			if (m_listView_main.Items[nFirstItem].SubItems[2].Text == "电流")
 			{
 				CGlobalVar.FrmSample.m_nChannel = 1;
 				CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = this.m_bSamByHand;
 				CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-				CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", m_nFirstItem + 1);
+				CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstItem + 1);
 			}
 			else
 			{
 				CGlobalVar.FrmSample.m_nChannel = 2;
 				CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = this.m_bSamByHand;
 				CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-				CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", m_nFirstItem + 1);
+				CGlobalVar.FrmSample.m_label_OutTile.Text = string.Format("{0}号模块输出:", nFirstItem + 1);
 			}
 			m_bSamStart = true;
 			if (m_bSamByHand == false)
 				CGlobalVar.FrmSample.StartLook();
-			DialogResult dlgRes = CGlobalVar.FrmSample.ShowDialog();
-			if (dlgRes == DialogResult.OK)
+			if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
 			{
 				m_bSamStart = false;
 				m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-				strTemp = m_listView_main.Items[m_nFirstItem].SubItems[4].Text.Trim();
+				strTemp = m_listView_main.Items[nFirstItem].SubItems[4].Text.Trim();
 				strDataInfo = strTemp.Split(',');
 				strDataInfo[12] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
 				strTemp = strDataInfo[0] + "," + strDataInfo[1] + "," + strDataInfo[2] + "," + strDataInfo[3] + "," +
 										  strDataInfo[4] + "," + strDataInfo[5] + "," + strDataInfo[6] + "," + strDataInfo[7] + "," +
 										  strDataInfo[8] + "," + strDataInfo[9] + "," + strDataInfo[10] + "," + strDataInfo[11] + "," +
 										  strDataInfo[12] + "," + strDataInfo[13] + "," + strDataInfo[14] + "," + strDataInfo[15];
-				m_listView_main.Items[m_nFirstItem].SubItems[4].Text = strTemp.Trim();
+				m_listView_main.Items[nFirstItem].SubItems[4].Text = strTemp.Trim();
 			}
 			else
 			{
 				m_bSamStart = false;
 				Thread.Sleep(60);
-				temp_16 = CGlobalVar.RamCFG_300_W.Temp_SE;
-				temp_16 <<= 3;
-				temp_16 |= 6;
+				nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+				nValue <<= 3;
+				nValue |= 6;
 				CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
 				CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
 				CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -284,28 +283,27 @@ namespace D03
 				CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
 				CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);     // 固定寄存器地址 
 				CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);     // 固定寄存器地址 
-				CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)temp_16);                    // LSB; 
+				CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);                    // LSB; 
 				if (CGlobalVar.m_SerialComu.WriteCmd() == false)
 				{
 					MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-					if (voltage_temp >= 5)
+					if (fOutMax >= 5)
 					{
 						ChangeVddSupply(0);
 					}
 					return;
 				}
 				MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-				if (voltage_temp >= 5)
+				if (fOutMax >= 5)
 				{
 					ChangeVddSupply(0);
 				}
 				return;
 			}
 
-			byte[] erpe = new byte[4];
-			byte[] datacp1 = erpe;
-			float data_float_tmp = 0;
-			for (i = (m_nFirstItem + 1); i < SysNum; i++)
+			byte[] ReadBuf = new byte[4];
+			float fOut = 0;
+			for (i = (nFirstItem + 1); i < SysNum; i++)
 			{
 				if (m_listView_main.Items[i].Checked == true)
 				{
@@ -325,14 +323,14 @@ namespace D03
 						Thread.Sleep(50);
 						if (CGlobalVar.m_SerialComu.ReadCmd() == true)
 						{
-							datacp1[0] = Convert.ToByte(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
-							datacp1[1] = Convert.ToByte(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1]);
-							datacp1[2] = Convert.ToByte(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2]);
-							datacp1[3] = Convert.ToByte(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3]);
-							CGlobalVar.CharToDouble(out data_float_tmp, datacp1);          //将接收的16进制转换为浮点数 
+							ReadBuf[0] = Convert.ToByte(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
+							ReadBuf[1] = Convert.ToByte(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1]);
+							ReadBuf[2] = Convert.ToByte(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2]);
+							ReadBuf[3] = Convert.ToByte(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3]);
+							CGlobalVar.CharToDouble(out fOut, ReadBuf);          //将接收的16进制转换为浮点数 
 							strTemp = m_listView_main.Items[i].SubItems[4].Text.Trim();
 							strDataInfo = strTemp.Split(',');
-							strDataInfo[12] = string.Format("{0:0.0000}", data_float_tmp);
+							strDataInfo[12] = string.Format("{0:0.0000}", fOut);
 							strTemp = strDataInfo[0] + "," + strDataInfo[1] + "," + strDataInfo[2] + "," + strDataInfo[3] + "," +
 													  strDataInfo[4] + "," + strDataInfo[5] + "," + strDataInfo[6] + "," + strDataInfo[7] + "," +
 													  strDataInfo[8] + "," + strDataInfo[9] + "," + strDataInfo[10] + "," + strDataInfo[11] + "," +
@@ -351,7 +349,7 @@ namespace D03
 				}
 			}
 
-			if (voltage_temp >= 5)
+			if (fOutMax >= 5)
 			{
 				CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
 				CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -366,9 +364,9 @@ namespace D03
 				}
 			}
 			Thread.Sleep(60);
-			temp_16 = CGlobalVar.RamCFG_300_W.Temp_SE;
-			temp_16 <<= 3;
-			temp_16 |= 6;
+			nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+			nValue <<= 3;
+			nValue |= 6;
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
 			CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
 			CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = 0;
@@ -376,7 +374,7 @@ namespace D03
 			CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);     // 固定寄存器地址 
 			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x67);     // 固定寄存器地址 
-			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)temp_16);                    // LSB; 
+			CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)nValue);                    // LSB; 
 			if (CGlobalVar.m_SerialComu.WriteCmd() == false)
 			{
 				MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);

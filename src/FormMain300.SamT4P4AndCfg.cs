@@ -19,10 +19,10 @@ namespace D03
             string[] vStr = new string[16];
             string StrChk;
             int i, j;
-            int iLook = 0;
-            ushort uP = 0;
+            int nFirstIndex = 0;
+            ushort nValue = 0;
             ushort uChannel;
-            float fCalcVdd;
+            float fOutMax;
 
             m_progressBar_Main.Value = 0;
 
@@ -61,7 +61,7 @@ namespace D03
             {
                 if (m_listView_main.Items[i].Checked)
                 {
-                    iLook = i;
+                    nFirstIndex = i;
                     break;
                 }
             }
@@ -71,7 +71,7 @@ namespace D03
                 return;
             }
 
-            if (m_listView_main.Items[iLook].SubItems[2].Text == "")
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "")
             {
                 MessageBox.Show("模块尚未初始化！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -143,12 +143,12 @@ namespace D03
             #region 读取压力
 
 
-            fCalcVdd = 0;
+            fOutMax = 0;
             for (i = 0; i < ModuleNum; i++)
             {
                 if (m_listView_main.Items[i].Checked)
                 {
-                    iLook = i;
+                    nFirstIndex = i;
                     break;
                 }
             }
@@ -158,23 +158,23 @@ namespace D03
                 return;
             }
 
-            if (m_listView_main.Items[iLook].SubItems[2].Text == "电流")
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
                 uChannel = 1;
             else
             {
                 uChannel = 2;
                 if (m_cmb_CalMode.Text == "4P-4T" || m_cmb_CalMode.Text == "4P-1T")
-                    fCalcVdd = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutMax.Text.Trim());
                 else
-                    fCalcVdd = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
+                    fOutMax = Convert.ToSingle(m_Edit_OutHigh.Text.Trim());
             }
 
             #endregion
 
             #region 设置采样界面参数，并显示
-            StrChk = m_listView_main.Items[iLook].SubItems[3].Text.Trim();
+            StrChk = m_listView_main.Items[nFirstIndex].SubItems[3].Text.Trim();
             vStr = StrChk.Split(',');
-            uP = Convert.ToUInt16(vStr[7]);
+            nValue = Convert.ToUInt16(vStr[7]);
 
             //1. 读出工程值高位
 
@@ -185,8 +185,8 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 0x4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x21);  //检验合、
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x30);  //目标地址低
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(uP & 0xff));  //OWI地址低
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(uP >> 8));  //OWI地址高
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue & 0xff));  //OWI地址低
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue >> 8));  //OWI地址高
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
                 MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -194,9 +194,9 @@ namespace D03
             }
             m_progressBar_Main.Value = 60;
             Thread.Sleep(60);
-            uP = CGlobalVar.RamCFG_300_W.Temp_SE;
-            uP <<= 3;
-            uP = (ushort)(0x07 | uP);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue <<= 3;
+            nValue = (ushort)(0x07 | nValue);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(0);
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(0);
@@ -204,7 +204,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 0x3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x21);  //检验合、
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x67);  //目标地址低
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(uP));  //OWI地址低
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue));  //OWI地址低
 
             if (!CGlobalVar.m_SerialComu.WriteCmd())
             {
@@ -213,7 +213,7 @@ namespace D03
             }
             m_progressBar_Main.Value = 70;
             Thread.Sleep(50);
-            if (fCalcVdd >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(0);
@@ -230,45 +230,44 @@ namespace D03
 
 
 
-            CGlobalVar.FrmSample.m_nAddr = (ushort)(iLook + 1);
-            if (m_listView_main.Items[iLook].SubItems[2].Text == "电流")
+            CGlobalVar.FrmSample.m_nAddr = (ushort)(nFirstIndex + 1);
+            if (m_listView_main.Items[nFirstIndex].SubItems[2].Text == "电流")
             {
                 CGlobalVar.FrmSample.m_nChannel = 1;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "mA";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", iLook + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             else
             {
                 CGlobalVar.FrmSample.m_nChannel = 2;
                 CGlobalVar.FrmSample.m_checkBox_HandIn.Checked = m_bSamByHand;
                 CGlobalVar.FrmSample.m_label_Unit.Text = "V";
-                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", iLook + 1);
+                CGlobalVar.FrmSample.m_label_OutTile.Text = String.Format("{0}号模块输出:", nFirstIndex + 1);
             }
             this.m_bSamStart = true;
             if (!m_bSamByHand)
                 CGlobalVar.FrmSample.StartLook();
-            DialogResult dResult = CGlobalVar.FrmSample.ShowDialog();
-            if (dResult == DialogResult.OK)
+            if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
             {
                 this.m_bSamStart = false;
                 this.m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
-                StrChk = m_listView_main.Items[iLook].SubItems[4].Text.Trim();
+                StrChk = m_listView_main.Items[nFirstIndex].SubItems[4].Text.Trim();
                 vStr = StrChk.Split(',');
                 vStr[15] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
                 StrChk = vStr[0] + "," + vStr[1] + "," + vStr[2] + "," + vStr[3] + "," + vStr[4]
                        + "," + vStr[5] + "," + vStr[6] + "," + vStr[7] + "," + vStr[8] + "," + vStr[9]
                          + "," + vStr[10] + "," + vStr[11] + "," + vStr[12] + "," + vStr[13] + "," + vStr[14] + "," + vStr[15];
-                m_listView_main.Items[iLook].SubItems[4].Text = StrChk.Trim();
+                m_listView_main.Items[nFirstIndex].SubItems[4].Text = StrChk.Trim();
             }
             else
             {
                 this.m_bSamStart = false;
                 Thread.Sleep(60);
                 //2. 设置工程值高位关闭 低传感采样
-                uP = CGlobalVar.RamCFG_300_W.Temp_SE;
-                uP <<= 3;
-                uP = (ushort)(0x06 | uP);
+                nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+                nValue <<= 3;
+                nValue = (ushort)(0x06 | nValue);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(0);
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(0);
@@ -276,19 +275,19 @@ namespace D03
                 CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 0x3;
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x21);  //检验合、
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x67);  //目标地址低
-                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(uP));  //OWI地址低
+                CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue));  //OWI地址低
 
                 if (!CGlobalVar.m_SerialComu.WriteCmd())
                 {
                     MessageBox.Show("指令发送失败！", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    if (fCalcVdd >= 5)
+                    if (fOutMax >= 5)
                         this.ChangeVddSupply(0);
                     return;
                 }
                 else
                 {
                     MessageBox.Show("采样取消！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    if (fCalcVdd >= 5)
+                    if (fOutMax >= 5)
                         this.ChangeVddSupply(0);
                     return;
                 }
@@ -296,9 +295,9 @@ namespace D03
             #endregion
 
             #region 读输出
-            byte[] DownValue = new byte[4];
-            float fDisplayDown;
-            for (i = iLook + 1; i < ModuleNum; i++)
+            byte[] ReadBuf = new byte[4];
+            float fOut;
+            for (i = nFirstIndex + 1; i < ModuleNum; i++)
             {
                 if (m_listView_main.Items[i].Checked)
                 {
@@ -318,14 +317,14 @@ namespace D03
                         Thread.Sleep(50);
                         if (CGlobalVar.m_SerialComu.ReadCmd())
                         {
-                            DownValue[0] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
-                            DownValue[1] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1]);
-                            DownValue[2] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2]);
-                            DownValue[3] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3]);
-                            CGlobalVar.CharToDouble(out fDisplayDown, DownValue);
+                            ReadBuf[0] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[0]);
+                            ReadBuf[1] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[1]);
+                            ReadBuf[2] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[2]);
+                            ReadBuf[3] = (byte)(CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3]);
+                            CGlobalVar.CharToDouble(out fOut, ReadBuf);
                             StrChk = m_listView_main.Items[i].SubItems[4].Text.Trim();
                             vStr = StrChk.Split(',');
-                            vStr[15] = String.Format("{0:0.0000}", fDisplayDown);
+                            vStr[15] = String.Format("{0:0.0000}", fOut);
                             StrChk = vStr[0] + "," + vStr[1] + "," + vStr[2] + "," + vStr[3] + "," + vStr[4]
                                  + "," + vStr[5] + "," + vStr[6] + "," + vStr[7] + "," + vStr[8] + "," + vStr[9]
                                    + "," + vStr[10] + "," + vStr[11] + "," + vStr[12] + "," + vStr[13] + "," + vStr[14] + "," + vStr[15];
@@ -342,7 +341,7 @@ namespace D03
             }
             #endregion
             #region 读 Vdd    关闭vdd
-            if (fCalcVdd >= 5)
+            if (fOutMax >= 5)
             {
                 CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                 CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(0);
@@ -360,9 +359,9 @@ namespace D03
             #region 恢复电源
             Thread.Sleep(60);
             //1. 设置工程值高位关闭
-            uP = CGlobalVar.RamCFG_300_W.Temp_SE;
-            uP <<= 3;
-            uP = (ushort)(0x06 | uP);
+            nValue = CGlobalVar.RamCFG_300_W.Temp_SE;
+            nValue <<= 3;
+            nValue = (ushort)(0x06 | nValue);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(0);
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(0);
@@ -370,7 +369,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 0x3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x21);  //检验合、
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x67);  //目标地址低
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(uP));  //OWI地址低
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nValue));  //OWI地址低
 
 
             if (!CGlobalVar.m_SerialComu.WriteCmd())
