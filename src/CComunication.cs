@@ -5,15 +5,15 @@ namespace D03
 {
     class tagCmdData
     {
-        public byte m_StartCode = 0x68;
-        public byte m_ModeCode = 0x02;
+        public byte m_StartCode = CGlobalVar.START_CODE;
+        public byte m_ModeCode = CGlobalVar.MODE_CODE;
         public byte m_AddrL;
         public byte m_AddrH;
         public byte m_CmdCode;
         public byte m_Length;
         public System.Collections.ArrayList m_data = new System.Collections.ArrayList();
         public byte m_CS;
-        public byte m_EndCode = 0x16;
+        public byte m_EndCode = CGlobalVar.END_CODE;
         public void CacuCS()
         {
             m_CS = 0;
@@ -337,7 +337,7 @@ namespace D03
             m_RecvCmd.m_data.Clear();
             for (j = 0; j < 10; j++)
             {
-                if (pRecvBuf[j] == 0x68)
+                if (pRecvBuf[j] == CGlobalVar.START_CODE)
                 {
                     break;
                 }
@@ -347,14 +347,14 @@ namespace D03
             {
                 return false;
             }
-            if (pRecvBuf[j] != 0x68)
+            if (pRecvBuf[j] != CGlobalVar.START_CODE)
             {
                 return false;
             }
             m_RecvCmd.m_StartCode = pRecvBuf[j];
             bCs += pRecvBuf[j];
 
-            if (pRecvBuf[j + 1] != 0x02)
+            if (pRecvBuf[j + 1] != CGlobalVar.MODE_CODE)
             {
                 return false;
             }
@@ -400,7 +400,7 @@ namespace D03
             }
             m_RecvCmd.m_CS = pRecvBuf[j + 6 + pRecvBuf[j + 5]];
 
-            if (pRecvBuf[j + 7 + pRecvBuf[j + 5]] != 0x16)
+            if (pRecvBuf[j + 7 + pRecvBuf[j + 5]] != CGlobalVar.END_CODE)
             {
                 return false;
             }

@@ -784,9 +784,9 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)nAddr;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(nAddr >> 8);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x12;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)CMDCODE_TYPE.READ_ZONE;
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x52);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((int)BGC_ZONE_TYPR.PUBLIC_ZONE);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nEEPAddr));
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(8);
             if (!CGlobalVar.m_SerialComu.WriteCmd())
@@ -817,9 +817,9 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)nAddr;
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(nAddr >> 8);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x12;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)CMDCODE_TYPE.READ_ZONE;
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x52);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((int)BGC_ZONE_TYPR.PUBLIC_ZONE);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)(nEEPAddr));
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(8);
             if (!CGlobalVar.m_SerialComu.WriteCmd())

@@ -79,7 +79,7 @@ namespace D03
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(j + 1);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(j + 1 >> 8);
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 18;
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)CMDCODE_TYPE.READ_ZONE;
                         CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(34);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(32);

@@ -83,7 +83,7 @@ namespace D03
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(i + 1);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((i + 1) >> 8);
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x12;
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)CMDCODE_TYPE.READ_ZONE;
                         CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x22);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x20);

@@ -92,7 +92,7 @@ namespace D03
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)(i + 1);
                         CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)((i + 1) >> 8);
-                        CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x12;  //0x12 读ram 
+                        CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)CMDCODE_TYPE.READ_ZONE;  //0x12 读ram 
                         CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 0x3;
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x22);  //检验合
                         CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)0x20);//地址 
