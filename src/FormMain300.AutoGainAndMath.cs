@@ -16,7 +16,7 @@ namespace D03
             }
 
             int TestNum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
-            UInt16 add = 0;
+            UInt16 nAddr = 0;
 
             if (!CGlobalVar.m_SerialComu.m_SerialMain.IsOpen)
             {
@@ -65,11 +65,11 @@ namespace D03
             }
 
             m_progressBar_Main.Value = 0;
-            add = (UInt16)(k + 1);
+            nAddr = (UInt16)(k + 1);
 
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)add;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(add >> 8);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)nAddr;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(nAddr >> 8);
             CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x11;
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 4;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x21);
@@ -77,7 +77,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((byte)CGlobalVar.RamCFG_300_W.BRDG_CTL);
             UInt16 PGain = CGlobalVar.RamCFG_300_W.PGain_Slct;
             PGain &= 0x0080;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add((int)PGain);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(PGain);
             if (CGlobalVar.m_SerialComu.WriteCmd() == false)
                 return;
 
@@ -107,9 +107,9 @@ namespace D03
 
             //AD测量
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)add;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(add >> 8);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x12;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)nAddr;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(nAddr >> 8);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)CMDCODE_TYPE.READ_ZONE;
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x22);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x20);
@@ -136,9 +136,9 @@ namespace D03
 
             //AD测量
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)add;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(add >> 8);
-            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x12;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = (byte)nAddr;
+            CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(nAddr >> 8);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = (byte)CMDCODE_TYPE.READ_ZONE;
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 3;
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x22);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(0x20);

@@ -17,7 +17,7 @@ namespace D03
             string ReplyResult;
             string[] SubtrStringArray = new string[16];
             int k, i, j;
-            UInt16 Offset;
+            UInt16 nAddr;
             int ModSum = Convert.ToInt32(m_cmb_SysNum.Text.Trim());
             int p_Offset, p_Gain;
             int Th_Offset, Th_Gain;
@@ -110,9 +110,9 @@ namespace D03
                 if (m_listView_main.Items[i].Checked == true)
                 {
                     int OWI_IDH, OWI_IDL, CoarseGain, FineGain;
-                    Offset = (UInt16)(i+1);
+                    nAddr = (UInt16)(i+1);
                     /********************读取平台传感器模块类官方属信息并判断模块是否连接***********************/
-                    if (SendCmdReadEEPZoneSearch(Offset, 80) == true)
+                    if (SendCmdReadEEPZoneSearch(nAddr, 80) == true)
                     {
                         OWI_IDH = (UInt16)(CGlobalVar.CacheData[1] << 8 | CGlobalVar.CacheData[0]);
                         OWI_IDL = (UInt16)(CGlobalVar.CacheData[3] << 8 | CGlobalVar.CacheData[2]);

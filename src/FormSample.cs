@@ -44,7 +44,7 @@ namespace D03
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrH = (byte)(this.m_nAddr >> 8);
             CGlobalVar.m_SerialComu.m_SendCmd.m_CmdCode = 0x1B;
             CGlobalVar.m_SerialComu.m_SendCmd.m_Length = 1;
-            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add ((object)m_nChannel);
+            CGlobalVar.m_SerialComu.m_SendCmd.m_data.Add(m_nChannel);
             if (!CGlobalVar.m_SerialComu.WriteCmd())  //发送命令
             {
                 m_timer_Sample.Stop();
