@@ -207,7 +207,7 @@ namespace D03
 
         }
 
-		public bool ReadMoudbus()
+		public bool ReadModbus()
         {
             int rRet = 0;
             while ((m_nTimeoutTimes < 3) && (m_nErrorTimes < 3))
