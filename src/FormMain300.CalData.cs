@@ -75,38 +75,38 @@ using System.Threading;
 
 					caldata = szCalPara.Split(Convert.ToChar(","));
 
-					UInt16 DACL = Convert.ToUInt16(caldata[0].Trim());
-					UInt16 DACH = Convert.ToUInt16(caldata[1].Trim());	
-					UInt16 mPL = Convert.ToUInt16(caldata[2].Trim());	
-					UInt16 mPH = Convert.ToUInt16(caldata[3].Trim());
-					UInt16 mTL = Convert.ToUInt16(caldata[4].Trim());
-					UInt16 mTH = Convert.ToUInt16(caldata[5].Trim());
-					UInt16 m1L = Convert.ToUInt16(caldata[6].Trim());
-					UInt16 m1H = Convert.ToUInt16(caldata[7].Trim());	
-					UInt16 PlimH = Convert.ToUInt16(caldata[8].Trim());	
-					UInt16 PlimL = Convert.ToUInt16(caldata[9].Trim());
-					UInt16 TlimH = Convert.ToUInt16(caldata[10].Trim());		
-					UInt16 TlimL = Convert.ToUInt16(caldata[11].Trim());	
-					UInt16 A0_Low = Convert.ToUInt16(caldata[12].Trim());
-					UInt16 A0_High = Convert.ToUInt16(caldata[13].Trim());
-					UInt16 A1_Low = Convert.ToUInt16(caldata[14].Trim());	
-					UInt16 A1_High = Convert.ToUInt16(caldata[15].Trim());
-					UInt16 A2_Low = Convert.ToUInt16(caldata[16].Trim());
-					UInt16 A2_High = Convert.ToUInt16(caldata[17].Trim());
-					UInt16 DpPlimL = Convert.ToUInt16(caldata[18].Trim());
-					UInt16 DpPlimH = Convert.ToUInt16(caldata[19].Trim());	
+					UInt16 nH0 = Convert.ToUInt16(caldata[0].Trim());
+					UInt16 nH1 = Convert.ToUInt16(caldata[1].Trim());	
+					UInt16 nH2 = Convert.ToUInt16(caldata[2].Trim());	
+					UInt16 nH3 = Convert.ToUInt16(caldata[3].Trim());
+					UInt16 nG0 = Convert.ToUInt16(caldata[4].Trim());
+					UInt16 nG1 = Convert.ToUInt16(caldata[5].Trim());
+					UInt16 nG2 = Convert.ToUInt16(caldata[6].Trim());
+					UInt16 nG3 = Convert.ToUInt16(caldata[7].Trim());	
+					UInt16 nN0 = Convert.ToUInt16(caldata[8].Trim());	
+					UInt16 nN1 = Convert.ToUInt16(caldata[9].Trim());
+					UInt16 nN2 = Convert.ToUInt16(caldata[10].Trim());		
+					UInt16 nN3 = Convert.ToUInt16(caldata[11].Trim());	
+					UInt16 nM0 = Convert.ToUInt16(caldata[12].Trim());
+					UInt16 nM1 = Convert.ToUInt16(caldata[13].Trim());
+					UInt16 nM2 = Convert.ToUInt16(caldata[14].Trim());	
+					UInt16 nM3 = Convert.ToUInt16(caldata[15].Trim());
+					UInt16 nTadcGain = Convert.ToUInt16(caldata[16].Trim());
+					UInt16 nTadcOfst = Convert.ToUInt16(caldata[17].Trim());
+					UInt16 nPadcGain = Convert.ToUInt16(caldata[18].Trim());
+					UInt16 nPadcOfst = Convert.ToUInt16(caldata[19].Trim());	
 
-					CGlobalVar.CacheData[0]=(UInt16)(DACL & 0x00FF);
-					CGlobalVar.CacheData[1]=(UInt16)(DACL >> 8);
+					CGlobalVar.CacheData[0]=(UInt16)(nH0 & 0x00FF);
+					CGlobalVar.CacheData[1]=(UInt16)(nH0 >> 8);
 					
-					CGlobalVar.CacheData[2]=(UInt16)(mTL & 0x00FF);
-					CGlobalVar.CacheData[3]=(UInt16)(mTL >> 8);
+					CGlobalVar.CacheData[2]=(UInt16)(nG0 & 0x00FF);
+					CGlobalVar.CacheData[3]=(UInt16)(nG0 >> 8);
 
-					CGlobalVar.CacheData[4]=(UInt16)(PlimH & 0x00FF);
-					CGlobalVar.CacheData[5]=(UInt16)(PlimH >> 8);
+					CGlobalVar.CacheData[4]=(UInt16)(nN0 & 0x00FF);
+					CGlobalVar.CacheData[5]=(UInt16)(nN0 >> 8);
 
-					CGlobalVar.CacheData[6]=(UInt16)(DACH & 0x00FF);
-					CGlobalVar.CacheData[7]=(UInt16)(DACH >> 8);
+					CGlobalVar.CacheData[6]=(UInt16)(nH1 & 0x00FF);
+					CGlobalVar.CacheData[7]=(UInt16)(nH1 >> 8);
 
 					if(SendCmdWriteEEPZone((UInt16)(i+1),0,CGlobalVar.CacheData) != true)
 					{
@@ -116,17 +116,17 @@ using System.Threading;
 
 					m_progressBar_Main.Value = 20;
 
-					CGlobalVar.CacheData[0]=(UInt16)(mTH & 0x00FF);
-					CGlobalVar.CacheData[1]=(UInt16)(mTH >> 8);
+					CGlobalVar.CacheData[0]=(UInt16)(nG1 & 0x00FF);
+					CGlobalVar.CacheData[1]=(UInt16)(nG1 >> 8);
 					
-					CGlobalVar.CacheData[2]=(UInt16)(PlimL & 0x00FF);
-					CGlobalVar.CacheData[3]=(UInt16)(PlimL >> 8);
+					CGlobalVar.CacheData[2]=(UInt16)(nN1 & 0x00FF);
+					CGlobalVar.CacheData[3]=(UInt16)(nN1 >> 8);
 
-					CGlobalVar.CacheData[4]=(UInt16)(mPL & 0x00FF);
-					CGlobalVar.CacheData[5]=(UInt16)(mPL >> 8);
+					CGlobalVar.CacheData[4]=(UInt16)(nH2 & 0x00FF);
+					CGlobalVar.CacheData[5]=(UInt16)(nH2 >> 8);
 
-					CGlobalVar.CacheData[6]=(UInt16)(m1L & 0x00FF);
-					CGlobalVar.CacheData[7]=(UInt16)(m1L >> 8);
+					CGlobalVar.CacheData[6]=(UInt16)(nG2 & 0x00FF);
+					CGlobalVar.CacheData[7]=(UInt16)(nG2 >> 8);
 
 					if(SendCmdWriteEEPZone((UInt16)(i+1),1,CGlobalVar.CacheData) != true)
 					{
@@ -136,8 +136,8 @@ using System.Threading;
 
 					m_progressBar_Main.Value = 40;
 
-					CGlobalVar.CacheData[0]=(UInt16)(TlimH & 0x00FF);
-					CGlobalVar.CacheData[1]=(UInt16)(TlimH >> 8);
+					CGlobalVar.CacheData[0]=(UInt16)(nN2 & 0x00FF);
+					CGlobalVar.CacheData[1]=(UInt16)(nN2 >> 8);
 					
 					CGlobalVar.CacheData[2]=(UInt16)(CGlobalVar.RamCFG_300_W.A0 & 0x00FF);
 					CGlobalVar.CacheData[3]=(UInt16)(CGlobalVar.RamCFG_300_W.A0 >> 8);
@@ -160,14 +160,14 @@ using System.Threading;
 					CGlobalVar.CacheData[0]=(UInt16)(CGlobalVar.RamCFG_300_W.PHighClam & 0x00FF);
 					CGlobalVar.CacheData[1]=(UInt16)(CGlobalVar.RamCFG_300_W.PHighClam >> 8);
 					
-					CGlobalVar.CacheData[2]=(UInt16)(DpPlimL & 0x00FF);
-					CGlobalVar.CacheData[3]=(UInt16)(DpPlimL >> 8);
+					CGlobalVar.CacheData[2]=(UInt16)(nPadcGain & 0x00FF);
+					CGlobalVar.CacheData[3]=(UInt16)(nPadcGain >> 8);
 
-					CGlobalVar.CacheData[4]=(UInt16)(DpPlimH & 0x00FF);
-					CGlobalVar.CacheData[5]=(UInt16)(DpPlimH >> 8);
+					CGlobalVar.CacheData[4]=(UInt16)(nPadcOfst & 0x00FF);
+					CGlobalVar.CacheData[5]=(UInt16)(nPadcOfst >> 8);
 
-					CGlobalVar.CacheData[6]=(UInt16)(mPH & 0x00FF);
-					CGlobalVar.CacheData[7]=(UInt16)(mPH >> 8);
+					CGlobalVar.CacheData[6]=(UInt16)(nH3 & 0x00FF);
+					CGlobalVar.CacheData[7]=(UInt16)(nH3 >> 8);
 
 					if(SendCmdWriteEEPZone((UInt16)(i+1),6,CGlobalVar.CacheData) != true)
 					{
@@ -178,17 +178,17 @@ using System.Threading;
 
 					Thread.Sleep(60);
 
-					CGlobalVar.CacheData[0]=(UInt16)(m1H & 0x00FF);
-					CGlobalVar.CacheData[1]=(UInt16)(m1H >> 8);
+					CGlobalVar.CacheData[0]=(UInt16)(nG3 & 0x00FF);
+					CGlobalVar.CacheData[1]=(UInt16)(nG3 >> 8);
 					
-					CGlobalVar.CacheData[2]=(UInt16)(TlimL & 0x00FF);
-					CGlobalVar.CacheData[3]=(UInt16)(TlimL >> 8);
+					CGlobalVar.CacheData[2]=(UInt16)(nN3 & 0x00FF);
+					CGlobalVar.CacheData[3]=(UInt16)(nN3 >> 8);
 
-					CGlobalVar.CacheData[4]=(UInt16)(A0_Low & 0x00FF);
-					CGlobalVar.CacheData[5]=(UInt16)(A0_Low >> 8);
+					CGlobalVar.CacheData[4]=(UInt16)(nM0 & 0x00FF);
+					CGlobalVar.CacheData[5]=(UInt16)(nM0 >> 8);
 
-					CGlobalVar.CacheData[6]=(UInt16)(A0_High & 0x00FF);
-					CGlobalVar.CacheData[7]=(UInt16)(A0_High >> 8);
+					CGlobalVar.CacheData[6]=(UInt16)(nM1 & 0x00FF);
+					CGlobalVar.CacheData[7]=(UInt16)(nM1 >> 8);
 
 					if(SendCmdWriteEEPZone((UInt16)(i+1),7,CGlobalVar.CacheData) != true)
 					{
@@ -199,11 +199,11 @@ using System.Threading;
 
 					Thread.Sleep(60);
 
-					CGlobalVar.CacheData[0]=(UInt16)(A1_Low & 0x00FF);
-					CGlobalVar.CacheData[1]=(UInt16)(A1_Low >> 8);
+					CGlobalVar.CacheData[0]=(UInt16)(nM2 & 0x00FF);
+					CGlobalVar.CacheData[1]=(UInt16)(nM2 >> 8);
 					
-					CGlobalVar.CacheData[2]=(UInt16)(A1_High & 0x00FF);
-					CGlobalVar.CacheData[3]=(UInt16)(A1_High >> 8);
+					CGlobalVar.CacheData[2]=(UInt16)(nM3 & 0x00FF);
+					CGlobalVar.CacheData[3]=(UInt16)(nM3 >> 8);
 
 					CGlobalVar.CacheData[4]=CGlobalVar.RamCFG_300_W.Diag_stus;
 
@@ -230,11 +230,11 @@ using System.Threading;
 					CGlobalVar.CacheData[2]=(UInt16)(CGlobalVar.RamCFG_300_W.Fault2_CFG & 0x00FF);
 					CGlobalVar.CacheData[3]=(UInt16)(CGlobalVar.RamCFG_300_W.Fault2_CFG >> 8);
 
-					CGlobalVar.CacheData[4]=(UInt16)(A2_Low & 0x00FF);
-					CGlobalVar.CacheData[5]=(UInt16)(A2_Low >> 8);
+					CGlobalVar.CacheData[4]=(UInt16)(nTadcGain & 0x00FF);
+					CGlobalVar.CacheData[5]=(UInt16)(nTadcGain >> 8);
 
-					CGlobalVar.CacheData[6]=(UInt16)(A2_High & 0x00FF);
-					CGlobalVar.CacheData[7]=(UInt16)(A2_High >> 8);
+					CGlobalVar.CacheData[6]=(UInt16)(nTadcOfst & 0x00FF);
+					CGlobalVar.CacheData[7]=(UInt16)(nTadcOfst >> 8);
 
 					
 					if(SendCmdWriteEEPZone((UInt16)(i+1),9,CGlobalVar.CacheData) != true)
