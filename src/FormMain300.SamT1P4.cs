@@ -102,45 +102,12 @@ namespace D03
                     {
                         adc = this.ComputeAverageAdc();
                         text = this.m_listView_main.Items[j].SubItems[6].Text.Trim();
-                        fields = text.Split(new char[]
-                        {
-                            ','
-                        });
+                        fields = text.Split(',');
                         fields[3] = string.Format("{0}", adc);
-                        text = string.Concat(new string[]
-                        {
-                            fields[0],
-                            ",",
-                            fields[1],
-                            ",",
-                            fields[2],
-                            ",",
-                            fields[3],
-                            ",",
-                            fields[4],
-                            ",",
-                            fields[5],
-                            ",",
-                            fields[6],
-                            ",",
-                            fields[7],
-                            ",",
-                            fields[8],
-                            ",",
-                            fields[9],
-                            ",",
-                            fields[10],
-                            ",",
-                            fields[11],
-                            ",",
-                            fields[12],
-                            ",",
-                            fields[13],
-                            ",",
-                            fields[14],
-                            ",",
-                            fields[15]
-                        });
+                        text = fields[0] + "," + fields[1] + "," + fields[2] + "," + fields[3] + ","
+                            + fields[4] + "," + fields[5] + "," + fields[6] + "," + fields[7] + ","
+                            + fields[8] + "," + fields[9] + "," + fields[10] + "," + fields[11] + ","
+                            + fields[12] + "," + fields[13] + "," + fields[14] + "," + fields[15];
                         this.m_listView_main.Items[j].SubItems[6].Text = text.Trim();
                     }
                 }
@@ -183,10 +150,7 @@ namespace D03
                 }
             }
             text = this.m_listView_main.Items[i].SubItems[3].Text.Trim();
-            fields = text.Split(new char[]
-            {
-                ','
-            });
+            fields = text.Split(',');
             ushort nDac = Convert.ToUInt16(fields[7]);
             CGlobalVar.m_SerialComu.m_SendCmd.m_data.Clear();
             CGlobalVar.m_SerialComu.m_SendCmd.m_AddrL = 0;
@@ -261,45 +225,12 @@ namespace D03
                 this.m_bSamStart = false;
                 this.m_bSamByHand = CGlobalVar.FrmSample.m_checkBox_HandIn.Checked;
                 text = this.m_listView_main.Items[i].SubItems[4].Text.Trim();
-                fields = text.Split(new char[]
-                {
-                    ','
-                });
+                fields = text.Split(',');
                 fields[3] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
-                text = string.Concat(new string[]
-                {
-                    fields[0],
-                    ",",
-                    fields[1],
-                    ",",
-                    fields[2],
-                    ",",
-                    fields[3],
-                    ",",
-                    fields[4],
-                    ",",
-                    fields[5],
-                    ",",
-                    fields[6],
-                    ",",
-                    fields[7],
-                    ",",
-                    fields[8],
-                    ",",
-                    fields[9],
-                    ",",
-                    fields[10],
-                    ",",
-                    fields[11],
-                    ",",
-                    fields[12],
-                    ",",
-                    fields[13],
-                    ",",
-                    fields[14],
-                    ",",
-                    fields[15]
-                });
+                text = fields[0] + "," + fields[1] + "," + fields[2] + "," + fields[3] + ","
+                    + fields[4] + "," + fields[5] + "," + fields[6] + "," + fields[7] + ","
+                    + fields[8] + "," + fields[9] + "," + fields[10] + "," + fields[11] + ","
+                    + fields[12] + "," + fields[13] + "," + fields[14] + "," + fields[15];
                 this.m_listView_main.Items[i].SubItems[4].Text = text.Trim();
             }
             else
@@ -361,45 +292,12 @@ namespace D03
                             value[3] = (byte)CGlobalVar.m_SerialComu.m_RecvCmd.m_data[3];
                             CGlobalVar.CharToDouble(out outValue, value);
                             text = this.m_listView_main.Items[j].SubItems[4].Text.Trim();
-                            fields = text.Split(new char[]
-                            {
-                                ','
-                            });
+                            fields = text.Split(',');
                             fields[3] = string.Format("{0:0.0000}", outValue);
-                            text = string.Concat(new string[]
-                            {
-                                fields[0],
-                                ",",
-                                fields[1],
-                                ",",
-                                fields[2],
-                                ",",
-                                fields[3],
-                                ",",
-                                fields[4],
-                                ",",
-                                fields[5],
-                                ",",
-                                fields[6],
-                                ",",
-                                fields[7],
-                                ",",
-                                fields[8],
-                                ",",
-                                fields[9],
-                                ",",
-                                fields[10],
-                                ",",
-                                fields[11],
-                                ",",
-                                fields[12],
-                                ",",
-                                fields[13],
-                                ",",
-                                fields[14],
-                                ",",
-                                fields[15]
-                            });
+                            text = fields[0] + "," + fields[1] + "," + fields[2] + "," + fields[3] + ","
+                                + fields[4] + "," + fields[5] + "," + fields[6] + "," + fields[7] + ","
+                                + fields[8] + "," + fields[9] + "," + fields[10] + "," + fields[11] + ","
+                                + fields[12] + "," + fields[13] + "," + fields[14] + "," + fields[15];
                             this.m_listView_main.Items[j].SubItems[4].Text = text.Trim();
                         }
                         else

@@ -216,7 +216,6 @@ namespace D03
                                 {
                                     CGlobalVar.FrmSample.StartLook();
                                 }
-                                string[] parts;
                                 if (CGlobalVar.FrmSample.ShowDialog() == DialogResult.OK)
                                 {
                                     this.m_bSamStart = false;
@@ -224,11 +223,10 @@ namespace D03
                                     text = this.m_listView_main.Items[moduleIndex].SubItems[4].Text.Trim();
                                     fields = text.Split(',');
                                     fields[9] = CGlobalVar.FrmSample.m_Edit_LookOut.Text.Trim();
-                                    parts = new string[] { fields[0], ",", fields[1], ",", fields[2], ",", fields[3], ",", fields[4], ",", fields[5], ",", fields[6], ",", fields[7],
-                    ",", fields[8], ",", fields[9], ",", fields[10], ",", fields[11], ",", fields[12], ",", fields[13],
-                    ",", fields[14], ",", fields[15]
-                 };
-                                    text = string.Concat(parts);
+                                    text = fields[0] + "," + fields[1] + "," + fields[2] + "," + fields[3] + ","
+                                        + fields[4] + "," + fields[5] + "," + fields[6] + "," + fields[7] + ","
+                                        + fields[8] + "," + fields[9] + "," + fields[10] + "," + fields[11] + ","
+                                        + fields[12] + "," + fields[13] + "," + fields[14] + "," + fields[15];
                                     this.m_listView_main.Items[moduleIndex].SubItems[4].Text = text.Trim();
                                 }
                                 else
@@ -292,11 +290,10 @@ namespace D03
                                                 text = this.m_listView_main.Items[moduleIndex].SubItems[4].Text.Trim();
                                                 fields = text.Split(',');
                                                 fields[9] = string.Format("{0:0.0000}", sampleValue);
-                                                parts = new string[] { fields[0], ",", fields[1], ",", fields[2], ",", fields[3], ",", fields[4], ",", fields[5], ",", fields[6], ",", fields[7],
-                            ",", fields[8], ",", fields[9], ",", fields[10], ",", fields[11], ",", fields[12], ",", fields[13],
-                            ",", fields[14], ",", fields[15]
-                         };
-                                                text = string.Concat(parts);
+                                                text = fields[0] + "," + fields[1] + "," + fields[2] + "," + fields[3] + ","
+                                                    + fields[4] + "," + fields[5] + "," + fields[6] + "," + fields[7] + ","
+                                                    + fields[8] + "," + fields[9] + "," + fields[10] + "," + fields[11] + ","
+                                                    + fields[12] + "," + fields[13] + "," + fields[14] + "," + fields[15];
                                                 this.m_listView_main.Items[moduleIndex].SubItems[4].Text = text.Trim();
                                             }
                                             else
